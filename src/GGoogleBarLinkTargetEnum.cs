@@ -1,0 +1,11 @@
+namespace Subgurim.Controles
+{
+    public enum GGoogleBarLinkTargetEnum
+    {
+        none,
+        _blank,
+        _parent,
+        _self,
+        _top
+    }
+}

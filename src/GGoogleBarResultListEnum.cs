@@ -1,0 +1,9 @@
+namespace Subgurim.Controles
+{
+    public enum GGoogleBarResultListEnum
+    {
+        none,
+        inline,
+        supress
+    }
+}

@@ -1,0 +1,11 @@
+namespace Subgurim.Controles
+{
+	public interface IUtilityLibrary
+	{
+		string JavascriptFileKey
+		{
+			get;
+		}
+		void AddJavascriptFileResource();
+	}
+}

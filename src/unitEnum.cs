@@ -1,0 +1,9 @@
+namespace Subgurim.Controles
+{
+    public enum unitEnum
+    {
+        none,
+        pixels,
+        fraction
+    }
+}
