@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Web.UI;
 using Subgurim.Helpers;
 using Subgurim.Web;
+using Subgurim.Controles.GoogleChartIconMaker;
 
 [assembly: TagPrefix("Subgurim.Controles", "gMaps")]
 namespace Subgurim.Controles

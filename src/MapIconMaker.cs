@@ -5,6 +5,7 @@ using System.Xml.Schema;
 using System.Resources;
 using Subgurim.Helpers;
 using Subgurim.Web;
+using Subgurim.Controles.GoogleChartIconMaker;
 
 namespace Subgurim.Controles
 {
