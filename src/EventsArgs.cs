@@ -158,13 +158,13 @@ namespace Subgurim.Controles
 			else if (null != point)
 			{
 				temp.AppendFormat(GMapHelper.UsCulture, "{0}.{1}({2}{3}", source, who, point.ToString("new"), !param_isnotempty ? string.Empty : "," + param);
-				temp.Append(WriteOptions(param_isnotempty));
+				temp.Append(WriteOptions(true));
 				temp.Append(");");
 			}
 			else
 			{
 				temp.AppendFormat(GMapHelper.UsCulture, "{0}.{1}({0}.getCenter(){2}", source, who, !param_isnotempty ? string.Empty : "," + param);
-				temp.Append(WriteOptions(param_isnotempty));
+				temp.Append(WriteOptions(true));
 				temp.Append(");");
 			}
 			return temp.ToString();

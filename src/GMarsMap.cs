@@ -28,14 +28,14 @@ namespace Subgurim.Controles
         /// <summary>
         /// Construye una revisión de la clase.
         /// </summary>
-        public GMarsMap() : base() { }
+        public GMarsMap() : base() { mapType = GMarsMapType.GTypes.Mars_Visible; }
 
         /// <summary>
         /// Crea una instancia de la clase GMarsMap indicando su valor Map_Id.
         /// </summary>
         public GMarsMap(string GMap_Id)
             : base(GMap_Id)
-        { }
+        { mapType = GMarsMapType.GTypes.Mars_Visible; }
 
         public override void Add(GMapType.GTypes maptype)
         {

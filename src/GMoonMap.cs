@@ -42,11 +42,14 @@ namespace Subgurim.Controles
 
         public GMoonMap() : base() 
         {
+            // Stored so that the map script, which reads the base map type, starts on this default.
+            mapType = GMoonMapType.GTypes.Moon_Visible;
         }
 
         public GMoonMap(string GMap_Id)
             : base(GMap_Id)
         {
+            mapType = GMoonMapType.GTypes.Moon_Visible;
         }
 
         public override void Add(GMapType.GTypes maptype)

@@ -142,7 +142,7 @@ public class GTileLayer
         switch (parameter)
         {
             case "new":
-                return string.Format("new GTileLayer({0},{1},{2})", copyrights.ID, minResolution, maxResolution, options);
+                return string.Format("new GTileLayer({0},{1},{2}{3})", copyrights.ID, minResolution, maxResolution, options);
         }
         return string.Empty;
     }

@@ -24,7 +24,7 @@ public class Host : IDisposable
         for (int i = 0; i < 240; i++)
         {
             try { Get("/nokey/Map.aspx"); return; }
-            catch (WebException e) when (e.Response != null) { return; }
+            catch (WebException e) when ((e.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.InternalServerError) { return; }
             catch (WebException) { System.Threading.Thread.Sleep(500); }
         }
         throw new TimeoutException("the test host did not start");

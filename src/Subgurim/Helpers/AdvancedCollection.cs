@@ -1,8 +1,9 @@
 /*
  * An ordered list of entries, each a value with an optional name and type, written as one string:
  * StartOfCollection, the entries joined by NameValuesSeparator, EndOfCollection; a named entry is
- * name, NameValueSeparator, value. An entry added with a false condition is left out, and an empty
- * collection writes "" with no start or end. typeof(string) puts the value in double quotes, a bool
+ * name, NameValueSeparator, value. An entry added with a false condition is left out, so is an
+ * unnamed value whose text is empty, and an empty collection writes "" with no start or end.
+ * typeof(string) puts the value in double quotes, a bool
  * is written true/false, numbers use GMapHelper.UsCulture; anything else is written as it stands.
  */
 using System;
@@ -77,7 +78,7 @@ namespace Subgurim.Helpers
 
         public void Add(string name, object value, bool condition, Type type)
         {
-            if (condition)
+            if (condition && (name != null || Write(value, type).Length > 0))
                 entries.Add(new Entry { Name = name, Value = value, Type = type });
         }
 
