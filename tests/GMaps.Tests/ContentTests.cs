@@ -19,6 +19,18 @@ public class ContentTests
     }
 
     [Fact]
+    public void UtilityScriptIncludesAnswerWithTheirScripts()
+    {
+        var scripts = Regex.Matches(Host.Get("/Job02.aspx"), "<script src=\"(/WebResource.axd[^\"]*)\"");
+        string all = "";
+        foreach (Match m in scripts)
+            all += Host.Get(System.Net.WebUtility.HtmlDecode(m.Groups[1].Value));
+        Assert.Contains("MapIconMaker.createFlatIcon = function", all);
+        Assert.Contains("function LabeledMarker(latlng, opts)", all);
+        Assert.Contains("function MarkerTracker(marker, map, opts)", all);
+    }
+
+    [Fact]
     public void Job03_InfoWindows()
     {
         string html = Host.Get("/Job03.aspx");
