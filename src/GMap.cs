@@ -68,6 +68,9 @@ namespace Subgurim.Controles
         protected override void OnPreRender(EventArgs e)
         {
             GMapHelper.RegisterClientScriptGMapsInclude(Page, GoogleKey, Version, Language);
+            // The map's script posts events back through __doPostBack, which ASP.NET writes only on request.
+            if (enableServerEvents && isAspNetPostBackServerEventsType)
+                Page.ClientScript.GetPostBackEventReference(this, string.Empty);
 
             base.OnPreRender(e);
             Page.RegisterRequiresPostBack(this);

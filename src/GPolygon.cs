@@ -363,7 +363,7 @@ namespace Subgurim.Controles
 
 			sb.AppendFormat("var {0} = new GPolygon({1}{2}{3});", PolygonID, ID, polygonParameters, optionals);
 			sb.AppendFormat("{0}.id = '{0}';", PolygonID);//same as Google's
-			sb.AppendFormat("{0}.gtype = 'polygon';", ID);//used by some posible callbacks
+			sb.AppendFormat("{0}.gtype = 'polygon';", PolygonID);//used by some posible callbacks
 			sb.AppendFormat("{0}.addOverlay({1});", source, PolygonID);
 
 			return sb.ToString();

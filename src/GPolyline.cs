@@ -104,7 +104,7 @@ namespace Subgurim.Controles
 
             sb.AppendFormat("var {0} = new GPolyline({1}{2}{3});", PolylineID, ID, ac, jc);
             sb.AppendFormat("{0}.id = '{0}';", PolylineID);
-            sb.AppendFormat("{0}.gtype = 'polyline';", ID);
+            sb.AppendFormat("{0}.gtype = 'polyline';", PolylineID);
 
             sb.AppendFormat("{0}.addOverlay({1});", source, PolylineID);
             return sb.ToString();

@@ -49,7 +49,8 @@ public class Host : IDisposable
         var form = new NameValueCollection();
         foreach (Match m in Regex.Matches(Get(path), "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-        form.Add(fields);
+        foreach (string key in fields)
+            form[key] = fields[key];
         return Post(path, form);
     }
 
