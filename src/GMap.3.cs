@@ -487,6 +487,7 @@ namespace Subgurim.Controles
             core.Append(this.CreateGInfoWindowTabs());
             core.Append(this.CreateGShowMapBlowUp());
             core.Append(this.CreateMovements(ref sbOut));
+            core.Append(this.CreateTravels(ref sbOut));
             core.Append(this.CreatePolylines());
             core.Append(this.CreatePolygons());
             core.Append(this.CreateGGroundOverlays());
@@ -699,6 +700,30 @@ namespace Subgurim.Controles
             }
 
             return movimientos;
+        }
+
+        private string CreateTravels(ref StringBuilder sbOut)
+        {
+            StringBuilder viajes = new StringBuilder();
+            if (travels.Count > 0)
+            {
+                // viaje_<map>(from, to, kph, delay): after delay ms, pans the map from one point to
+                // the other in steps of 100 ms, taking as long as the distance needs at kph.
+                sbOut.AppendFormat("function viaje_{0}(from,to,kph,delay)", GMap_Id);
+                sbOut.Append("{var ms = from.distanceFrom(to) / (kph / 3.6) * 1000;");
+                sbOut.Append("var steps = Math.max(1, Math.ceil(ms / 100));");
+                sbOut.Append("for (var i = 0; i <= steps; i++){(function(f){window.setTimeout(function() {");
+                sbOut.AppendFormat("{0}.panTo(new GLatLng(from.lat() + (to.lat() - from.lat()) * f, from.lng() + (to.lng() - from.lng()) * f));", GMap_Id);
+                sbOut.Append("}, delay + f * ms);})(i / steps);}}");
+
+                int delay = 0;
+                foreach (GTravel travel in travels)
+                {
+                    viajes.Append(travel.ToString(GMap_Id, ref delay));
+                }
+            }
+
+            return viajes.ToString();
         }
 
         /// <summary>

@@ -267,6 +267,21 @@ namespace Subgurim.Controles
             set { ViewState[MovementsViewstateKey] = value; }
         }
 
+        protected List<GTravel> travels
+        {
+            get
+            {
+                if (ViewState[TravelsViewstateKey] != null)
+                {
+                    return (List<GTravel>)ViewState[TravelsViewstateKey];
+                }
+
+                return new List<GTravel>();
+            }
+
+            set { ViewState[TravelsViewstateKey] = value; }
+        }
+
         protected StringBuilder customJS
         {
             get

@@ -421,6 +421,20 @@ namespace Subgurim.Controles
         /// Creates a new GeoCoding instance.
         /// </summary>
         /// <param name="geocoding">GeoCoding</param>
+        public void Add(GTravel travel)
+        {
+            addTravel(travel);
+        }
+
+        public void addTravel(GTravel travel)
+        {
+            if (travels.Count == 0)
+            {
+                travels = new List<GTravel>();
+            }
+            travels.Add(travel);
+        }
+
         public void Add(GeoCoding geocoding)
         {
             addGeoCode(geocoding);

@@ -103,6 +103,7 @@ namespace Subgurim.Controles
         {
             resetMarkers();
             resetMovements();
+            resetTravels();
             resetInfoWindows();
             resetInfoWindowTabs();
             resetShowMapBlowUps();
@@ -280,6 +281,14 @@ namespace Subgurim.Controles
         {
             movements = new List<GMove>();
             reset(MovementsViewstateKey);
+        }
+        /// <summary>
+        /// Resets the travels
+        /// </summary>
+        public void resetTravels()
+        {
+            travels = new List<GTravel>();
+            reset(TravelsViewstateKey);
         }
         /// <summary>
         /// Resets the MapTypes

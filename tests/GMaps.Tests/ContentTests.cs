@@ -114,6 +114,14 @@ public class ContentTests
         Assert.Contains("var movements = new Array(\"42,-4,1000,1\",\"100,-50,1500,0\");movement_setTimeout_subgurim_GMap1(movements);", html);
         Assert.Contains("function movement_setTimeout_subgurim_GMap1(mov)", html);
     }
+
+    [Fact]
+    public void Job07_TravelsAreWrittenWithTheirRunningDelays()
+    {
+        string html = Host.Get("/Travel.aspx");
+        Assert.Contains("viaje_subgurim_GMap1(new GLatLng(40,-3), new GLatLng(41,-2), 300, 1000);viaje_subgurim_GMap1(new GLatLng(41,-2), new GLatLng(42,-1), 600, 1500);", html);
+        Assert.Single(Regex.Matches(html, @"function viaje_subgurim_GMap1\(from,to,kph,delay\)"));
+    }
 }
 
 public class ContentRuleTests
