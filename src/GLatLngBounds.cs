@@ -208,13 +208,10 @@ public class GLatLngBounds
     {
         if (!containsLongitude(latlng))
         {
-            // The longitude edge nearer to the point is the one that moves. For longitudes 20..30,
-            // a point at 35 gives distances 15 and 5, so ne.lng becomes 35. A point at 12 gives 8
-            // and 18, so sw.lng becomes 12.
-            double getDistanceFromLngA = Math.Abs(latlng.lng - sw.lng);
-            double getDistanceFromLngB = Math.Abs(latlng.lng - ne.lng);
-
-            if (getDistanceFromLngA > getDistanceFromLngB)
+            // The longitude edge on the point's side moves, as for latitude. For longitudes 20..30,
+            // a point at 35 sets ne.lng to 35 and a point at 12 sets sw.lng to 12; a box of one
+            // point, as GetLatLngBoundsFromPolyline starts with, grows on the right side too.
+            if (latlng.lng > ne.lng)
             {
                 ne.lng = latlng.lng;
             }

@@ -235,8 +235,8 @@ namespace Subgurim.Controles
 
             string js = string.Format(@"
                 var gDirectionButton{0} = document.getElementById('{1}');
-                var gDirectionFrom{0} = document.getElementById('{1}');
-                var gDirectionTo{0} = document.getElementById('{2}');
+                var gDirectionFrom{0} = document.getElementById('{2}');
+                var gDirectionTo{0} = document.getElementById('{3}');
 
                 gDirectionButton{0}.onclick = function() {{ Subgurim_GDirection_load({0}, '{4}', '{2}', '{3}', '{5}', {6}, {7}, {8}, {9}, '{10}'); }};
 

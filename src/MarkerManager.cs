@@ -353,7 +353,7 @@ namespace Subgurim.Controles
             {
                 sb.Append(iwt.gMarker.ToString(source, true, ref sbIcono));
                 sb.Append(iwt.GetTabsArray());
-                sb.Append(iwt.ToString(source, iwt.GetParam()));
+                sb.Append(iwt.WriteListener(source, iwt.GetParam()));
 
             }
 

@@ -40,18 +40,23 @@ public class Host : IDisposable
 
     public static string Get(string path) => Client().DownloadString($"http://127.0.0.1:{Port}{path}");
 
-    public static string Post(string path, NameValueCollection form) =>
-        Encoding.UTF8.GetString(Client().UploadValues($"http://127.0.0.1:{Port}{path}", form));
+    public static string Post(string path, NameValueCollection form, params (string, string)[] headers)
+    {
+        var client = Client();
+        foreach (var (name, value) in headers)
+            client.Headers[name] = value;
+        return Encoding.UTF8.GetString(client.UploadValues($"http://127.0.0.1:{Port}{path}", form));
+    }
 
     /// <summary>Gets the page, then posts it back with its hidden fields and the given ones.</summary>
-    public static string PostBack(string path, NameValueCollection fields)
+    public static string PostBack(string path, NameValueCollection fields, params (string, string)[] headers)
     {
         var form = new NameValueCollection();
         foreach (Match m in Regex.Matches(Get(path), "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         foreach (string key in fields)
             form[key] = fields[key];
-        return Post(path, form);
+        return Post(path, form, headers);
     }
 
     /// <summary>The status and body of a request that fails.</summary>
