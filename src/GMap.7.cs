@@ -216,6 +216,8 @@ namespace Subgurim.Controles
             HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse();
             StreamReader oStreamReader = new StreamReader(oResponse.GetResponseStream());
             string xml = oStreamReader.ReadToEnd();
+            // Frees the connection: requests beyond the host's connection limit wait for one.
+            oResponse.Close();
 
             return xml;
         }
