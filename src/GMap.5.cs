@@ -417,10 +417,6 @@ namespace Subgurim.Controles
             addMovement(movement);
         }
 
-        /// <summary>
-        /// Creates a new GeoCoding instance.
-        /// </summary>
-        /// <param name="geocoding">GeoCoding</param>
         public void Add(GTravel travel)
         {
             addTravel(travel);
@@ -435,6 +431,10 @@ namespace Subgurim.Controles
             travels.Add(travel);
         }
 
+        /// <summary>
+        /// Creates a new GeoCoding instance.
+        /// </summary>
+        /// <param name="geocoding">GeoCoding</param>
         public void Add(GeoCoding geocoding)
         {
             addGeoCode(geocoding);
