@@ -397,7 +397,7 @@ namespace Subgurim.Controles
                 return string.Empty;
 
             var temp = new StringBuilder();
-            temp.Append(text.Replace("[[[MAP]]]", source));
+            temp.Append(text.Replace("[[[MAP]]]", source).Replace("[[[OPTIONS]]]", string.IsNullOrEmpty(options) ? string.Empty : ", " + options));
             return temp.ToString();
         }
 
@@ -466,7 +466,7 @@ namespace Subgurim.Controles
             var rectBounds = new GLatLngBounds(
             new GLatLng(southWest.lat() + latDelta, southWest.lng() + lngDelta),
             new GLatLng(northEast.lat() - latDelta, northEast.lng() - lngDelta));
-            [[[MAP]]].addOverlay(new Rectangle(rectBounds));            
+            [[[MAP]]].addOverlay(new Rectangle(rectBounds[[[OPTIONS]]]));            
         ";
     }
 

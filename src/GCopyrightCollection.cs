@@ -44,14 +44,11 @@ namespace Subgurim.Controles
         {
             StringBuilder output = new StringBuilder();
 
-            if (Count > 0)
-            {
-                output.AppendFormat("var {0} = new GCopyrightCollection('{1}');", ID, CopyrightPrefix);
+            output.AppendFormat("var {0} = new GCopyrightCollection('{1}');", ID, CopyrightPrefix);
 
-                foreach (GCopyright myCopyright in this)
-                {
-                    output.AppendFormat("{0}.addCopyright({1});", ID, myCopyright);
-                }
+            foreach (GCopyright myCopyright in this)
+            {
+                output.AppendFormat("{0}.addCopyright({1});", ID, myCopyright);
             }
 
             return output.ToString();

@@ -18,7 +18,7 @@ public class GEarthMapType
         public const string Satellite3D = "G_SATELLITE_3D_MAP";
     }
 
-    public static readonly string defaultType = GTypesString.Satellite3D;
+    public static readonly string defaultType = "[" + GTypesString.Satellite3D + "]";
 
     #region "métodos"
 

@@ -1199,7 +1199,7 @@ namespace Subgurim.Controles
         {
             if (!string.IsNullOrEmpty(event_MapType))
             {
-                mapType = GMapType.getType(event_MapType);
+                mapType = (GMapType.GTypes)GGenericType.getType(GetType(), event_MapType);
             }
             if (!string.IsNullOrEmpty(event_Zoom))
             {

@@ -1,8 +1,8 @@
 /*
  * Builds the script statement that creates a marker tracker tied to one marker and one map, each
- * named by its script identifier. Building a MarkerTracker registers its packed script resource
- * through GMapHelper, so the resource is requested even if ToString is never called. ToString
- * requires both map and markerID. It then passes markerID, map and the options object, in that
+ * named by its script identifier. ToString registers its packed script resource through
+ * GMapHelper, so every page that writes the tracker includes it, also after a postback that
+ * restores the tracker from view state. ToString requires both map and markerID. It then passes markerID, map and the options object, in that
  * order, through a MethodAttributesCollection. That collection wraps the arguments in parentheses
  * and separates them with commas.
  */
@@ -45,7 +45,7 @@ namespace Subgurim.Controles
                 get
                 {
                     // A fixed key; it is the value passed to GMapHelper.AddJavascriptFileResource
-                    // on construction.
+                    // when the tracker is written.
                     return "markertracker_packed";
                 }
             }
@@ -103,9 +103,6 @@ namespace Subgurim.Controles
             /// </summary>
             public MarkerTracker()
             {
-                // The resource is registered here rather than in ToString, so every tracker adds
-                // its script whether or not it is rendered.
-                AddJavascriptFileResource();
             }
 
             /// <summary>
@@ -137,6 +134,8 @@ namespace Subgurim.Controles
                 {
                     throw new Exception("A map and a marker should be defined");
                 }
+
+                AddJavascriptFileResource();
 
                 MethodAttributesCollection mac = new MethodAttributesCollection();
                 // The argument order is fixed: marker, then map, then options. With markerID "m1"

@@ -196,9 +196,7 @@ namespace Subgurim.Controles
 
                 jc.Add("iconScale", this.iconScale, this.iconScale >= 0);
                 jc.Add("padding", this.padding, this.padding >= 0);
-                // The key written is literally "_color", taken from the stored hex string rather
-                // than from the Color property.
-                jc.Add("_color", this._color, !string.IsNullOrEmpty(this._color), typeof(string));
+                jc.Add("color", this._color, !string.IsNullOrEmpty(this._color), typeof(string));
                 jc.Add("weight", this.weight, this.weight >= 0);
                 jc.Add("length", this.length, this.length >= 0);
                 jc.Add("opacity", this.opacity, this.opacity >= 0);

@@ -11,6 +11,7 @@ public class ContentTests
         string html = Host.Get("/Job02.aspx");
         // the icon's script comes before the marker that uses it
         Assert.Matches(@"var icon_flag = new GIcon\(G_DEFAULT_ICON\);icon_flag.image = ""flag.png"";icon_flag.shadow = ""shadow.png"";icon_flag.iconAnchor = new GPoint\(10,34\);icon_flag.iconSize = new GSize\(20,34\);var (marker_\w+) = new GMarker\(new GLatLng\(41,-3\),\{title:""Flag"",icon:icon_flag\}\);.*subgurim_GMap1.addOverlay\(\1\);var MarkerTracker_\w+ = new MarkerTracker\(\1,subgurim_GMap1\);", html);
+        Assert.Matches(@"var MarkerTracker_\w+ = new MarkerTracker\(marker_\w+,subgurim_GMap1,\{color:""#FF0000""\}\);", html);
         Assert.Matches(@"= new LabeledMarker\(new GLatLng\(42,-4\),\{labelText:""A""\}\);", html);
         Assert.Contains("MapIconMaker.createMarkerIcon(({width:32,height:32,primaryColor:\"#FF0000\"}))", html);
         Assert.Contains("MapIconMaker.createLabeledMarkerIcon(({primaryColor:\"#0000FF\",strokeColor:\"#FFFFFF\",labelColor:\"#000000\",label:\"B\"}))", html);
@@ -21,10 +22,7 @@ public class ContentTests
     [Fact]
     public void UtilityScriptIncludesAnswerWithTheirScripts()
     {
-        var scripts = Regex.Matches(Host.Get("/Job02.aspx"), "<script src=\"(/WebResource.axd[^\"]*)\"");
-        string all = "";
-        foreach (Match m in scripts)
-            all += Host.Get(System.Net.WebUtility.HtmlDecode(m.Groups[1].Value));
+        string all = Host.Scripts(Host.Get("/Job02.aspx"));
         Assert.Contains("MapIconMaker.createFlatIcon = function", all);
         Assert.Contains("function LabeledMarker(latlng, opts)", all);
         Assert.Contains("function MarkerTracker(marker, map, opts)", all);
@@ -59,6 +57,9 @@ public class ContentTests
         Assert.Matches(@"var (layer_\w+) = new GLayer\('com.panoramio.all'\);subgurim_GMap1.addOverlay\(\1\);", html);
         Assert.Matches(@"var (GGeoXml_\w+) = new GGeoXml\('http://example.org/route.kml'\); subgurim_GMap1.addOverlay\(\1\);", html);
         Assert.Contains("subgurim_GMap1.addOverlay(new Rectangle(rectBounds));", html);
+        Assert.Contains("subgurim_GMap1.addOverlay(new Rectangle(rectBounds, 5, '#00AA00'));", html);
+        // a collection with no copyrights is still declared
+        Assert.Matches(@"var (GCopyrightCollection_\w+)=new GCopyrightCollection\('Own'\);var GTileLayer_\w+=new GTileLayer\(\1,1,17,", html);
         Assert.Contains("subgurim_GMap1.addOverlay(new GStreetviewOverlay());", html);
         Assert.DoesNotContain("[[[MAP]]]", html);
         Assert.Contains("subgurim_GMap1.addOverlay(new GTrafficOverlay());", html);
@@ -95,6 +96,7 @@ public class ContentTests
         Assert.Contains("subgurim_Mars = new GMap2(mapDOM,{mapTypes:G_MARS_MAP_TYPES});", html);
         Assert.Contains("subgurim_Mars.setCenter(new GLatLng(41, -3.2), 6, G_MARS_VISIBLE_MAP);", html);
         Assert.Contains("subgurim_Sky = new GMap2(mapDOM,{mapTypes:G_SKY_MAP_TYPES});", html);
+        Assert.Contains("subgurim_Earth = new GMap2(mapDOM,{mapTypes:[G_SATELLITE_3D_MAP]});", html);
         Assert.Contains("subgurim_Earth.setCenter(new GLatLng(41, -3.2), 6, G_SATELLITE_3D_MAP);", html);
         Assert.Contains("A GMapType cannot be added to a GMoonMap. You must add a GMoonMapType", html);
     }

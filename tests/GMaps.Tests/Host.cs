@@ -59,6 +59,15 @@ public class Host : IDisposable
         return Post(path, form, headers);
     }
 
+    /// <summary>The scripts that the page includes through WebResource.axd, one after another.</summary>
+    public static string Scripts(string html)
+    {
+        var all = new StringBuilder();
+        foreach (Match m in Regex.Matches(html, "<script src=\"(/WebResource.axd[^\"]*)\""))
+            all.Append(Get(WebUtility.HtmlDecode(m.Groups[1].Value)));
+        return all.ToString();
+    }
+
     /// <summary>The status and body of a request that fails.</summary>
     public static (HttpStatusCode, string) Fail(string path)
     {

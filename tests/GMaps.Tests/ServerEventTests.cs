@@ -64,9 +64,12 @@ public class ServerEventTests
     {
         string html = Host.PostBack("/Job10.aspx", new NameValueCollection {
             { "subgurim_GMap1_Event0", "k" }, { "subgurim_GMap1_Event1", "11" },
-            { "subgurim_GMap1_Event2", "42.25,-1.5" }, { "subgurim_GMap1_Store", "color~_~blue" } });
+            { "subgurim_GMap1_Event2", "42.25,-1.5" }, { "subgurim_GMap1_Store", "color~_~blue" }, { "subgurim_Mars_Event0", "mi" } });
         Assert.Contains("subgurim_GMap1.setCenter(new GLatLng(42.25, -1.5), 11, G_SATELLITE_MAP);", html);
         Assert.Contains("store:blue", html);
+        Assert.Matches(@"subgurim_Mars.setCenter\([^;]*, G_MARS_INFRARED_MAP\);", html);
+        // the marker's tracker, restored from view state, still brings its script
+        Assert.Contains("function MarkerTracker(marker, map, opts)", Host.Scripts(html));
         Assert.Contains("<input type=\"hidden\" id=\"subgurim_GMap1_Store\" name=\"subgurim_GMap1_Store\" value=\"color~_~blue\">", html);
     }
 }

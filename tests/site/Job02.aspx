@@ -10,6 +10,9 @@
         GMarker flagged = new GMarker(new GLatLng(41, -3), new GMarkerOptions(icon, "Flag"));
         flagged.AddMarkerTracker();
         GMap1.Add(flagged);
+        GMarker tracked = new GMarker(new GLatLng(46, -8));
+        tracked.AddMarkerTracker(new MarkerTrackerOptions { color = System.Drawing.Color.Red });
+        GMap1.Add(tracked);
 
         LabeledMarkerOptions labelOptions = new LabeledMarkerOptions();
         labelOptions.labelText = "A";

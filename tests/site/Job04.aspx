@@ -21,6 +21,8 @@
         GMap1.Add(new GLayer("com.panoramio.all"));
         GMap1.Add(new GGeoXml("http://example.org/route.kml"));
         GMap1.Add(new GCustomOverlay(GCustomOverlay.Overlay.Rectangle));
+        GMap1.Add(new GCustomOverlay(GCustomOverlay.Overlay.Rectangle, "5, '#00AA00'"));
+        GMap1.Add(new GTileLayerOverlay(new GTileLayer(new GCopyrightCollection("Own"), 1, 17, tileOptions)));
         GMap1.Add(new GStreetviewOverlay());
         GMap1.enableGTrafficOverlay = true;
     }
