@@ -167,7 +167,7 @@ public class GGoogleBarOptions
         // none.
         c.Add("linkTarget", linkTargetString, (linkTarget != GGoogleBarLinkTargetEnum.none));
         c.Add("resultList", showOnresultListString, (resultList != GGoogleBarResultListEnum.none));
-        c.Add("suppressInitialResultSelection", suppressInitialResultSelection, !suppressInitialResultSelection, typeof(bool));
+        c.Add("suppressInitialResultSelection", suppressInitialResultSelection, suppressInitialResultSelection, typeof(bool));
         c.Add("suppressZoomToBounds", suppressZoomToBounds, suppressZoomToBounds, typeof(bool));
         // Each callback is included only when its text is non-empty, wrapped as a function body.
         // For example, "alert(1);" becomes "function() { alert(1); }".

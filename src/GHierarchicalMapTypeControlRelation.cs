@@ -118,15 +118,15 @@ namespace Subgurim.Controles
                 ac.Add(string.Format("'{0}'", this.childText));
             }
 
-            // "false" is appended only when the relation is not the default; a default relation
-            // omits this argument.
-            if (!isDefault)
+            // "true" is appended only when the relation is the default; any other relation omits
+            // this argument.
+            if (isDefault)
             {
-                ac.Add("false");
+                ac.Add("true");
             }
 
-            // With parent name P, child name C, text "Labels" and isDefault false on control "h",
-            // the output is h.addRelationship(P,C,'Labels',false);
+            // With parent name P, child name C, text "Labels" and isDefault true on control "h",
+            // the output is h.addRelationship(P,C,'Labels',true);
             return string.Format("{0}.addRelationship({1});", source, ac);
         }
 

@@ -656,7 +656,7 @@ namespace Subgurim.Controles
                 sbOut.AppendFormat("function movement_setTimeout_Aux_{0}(a,b,t,pt)", GMap_Id);
                 sbOut.Append("{window.setTimeout(function() {");
 
-                sbOut.Append("if (pt){");
+                sbOut.Append("if (pt == 1){");
                 sbOut.AppendFormat(GMapHelper.UsCulture, "{0}.panTo(new GLatLng(a,b));", GMap_Id);
                 sbOut.Append("}else{");
                 sbOut.AppendFormat(GMapHelper.UsCulture, "{0}.panDirection(a,b);", GMap_Id);

@@ -9,7 +9,7 @@ namespace Subgurim.Controles
     public class GPov
     {
         private int _yaw = -1;
-        private int _pitch = -1;
+        private int _pitch = int.MinValue;
         private int _zoom = -1;
 
         public GPov() { }
@@ -42,7 +42,7 @@ namespace Subgurim.Controles
         {
             Helpers.JSONCollection col = new Helpers.JSONCollection(false);
             col.Add("yaw", yaw, (yaw >= 0));
-            col.Add("pitch", pitch, (pitch >= 0));
+            col.Add("pitch", pitch, (pitch >= -90));
             col.Add("zoom", zoom, (zoom >= 0));
             return col.ToString();
         }

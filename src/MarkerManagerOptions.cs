@@ -20,8 +20,7 @@ namespace Subgurim.Controles
             /// </summary>
             private int _boderPadding = -1;
             /// <summary>
-            /// It starts at -1 and is emitted only when greater than 0, so a padding of 0 cannot be
-            /// sent.
+            /// It starts at -1 and is emitted from 0 up.
             /// </summary>
             public int borderPadding
             {
@@ -86,7 +85,7 @@ namespace Subgurim.Controles
                 // true. For example, borderPadding 50, maxZoom 0 and trackMarkers true produce an
                 // object holding only trackMarkers and borderPadding.
                 jc.Add("trackMarkers", this.trackMarkers, this.trackMarkers, typeof(bool));
-                jc.Add("borderPadding", this.borderPadding, this.borderPadding > 0);
+                jc.Add("borderPadding", this.borderPadding, this.borderPadding >= 0);
                 jc.Add("maxZoom", this.maxZoom, this.maxZoom > 0);
 
                 return jc.ToString();

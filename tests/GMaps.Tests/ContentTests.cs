@@ -75,10 +75,10 @@ public class ContentTests
         // the overview map replaces the pre-built overview control
         Assert.DoesNotContain("addControl(new GOverviewMapControl())", html);
         Assert.Matches(@"_(GOverViewMap_\w+) = new GOverviewMapControl\(\);\s*subgurim_GMap1.addControl\(_\1\);[\s\S]*\1.setMapType\(G_HYBRID_MAP\);", html);
-        Assert.Matches(@"var (hierarchicalMapTypeControl_\w+) = new GHierarchicalMapTypeControl\(\);\1.addRelationship\(G_NORMAL_MAP,G_SATELLITE_MAP,'Photos',false\);subgurim_GMap1.addControl\(\1\);", html);
+        Assert.Matches(@"var (hierarchicalMapTypeControl_\w+) = new GHierarchicalMapTypeControl\(\);\1.addRelationship\(G_NORMAL_MAP,G_SATELLITE_MAP,'Photos'\);\1.addRelationship\(G_SATELLITE_MAP,G_HYBRID_MAP,'Street names',true\);subgurim_GMap1.addControl\(\1\);", html);
         Assert.Contains("subgurim_GMap1.addControl(new DragZoomControl({},{},{}));", html);
         Assert.Contains("subgurim_GMap1.addControl(new ExtMapTypeControl({showTraffic:true}), new GControlPosition(G_ANCHOR_BOTTOM_LEFT, new GSize(0, 0)));", html);
-        Assert.Contains("new GMap2(mapDOM,{googleBarOptions:{showOnLoad:true,suppressInitialResultSelection:false}});", html);
+        Assert.Contains("new GMap2(mapDOM,{googleBarOptions:{showOnLoad:true,suppressInitialResultSelection:true}});", html);
         Assert.Contains("subgurim_GMap1.enableGoogleBar();", html);
         Assert.Matches(@"var (GAdsManager_\w+) = new GAdsManager\(subgurim_GMap1,'pub-1234'\);\1.enable\(\);", html);
         Assert.Contains("function GMapsUpdateProgressControl(", html);
@@ -115,6 +115,8 @@ public class ContentTests
         // each movement starts after the ones before it
         Assert.Contains("var movements = new Array(\"42,-4,1000,1\",\"100,-50,1500,0\");movement_setTimeout_subgurim_GMap1(movements);", html);
         Assert.Contains("function movement_setTimeout_subgurim_GMap1(mov)", html);
+        // the flag reaches the script as text: "0" moves by direction
+        Assert.Contains("if (pt == 1){subgurim_GMap1.panTo(new GLatLng(a,b));}else{subgurim_GMap1.panDirection(a,b);}", html);
     }
 
     [Fact]

@@ -58,7 +58,7 @@ public class PageTests
     public void Job16_StreetviewPanorama()
     {
         string html = Host.Get("/Job16.aspx");
-        Assert.Contains("subgurim_Pano = new GStreetviewPanorama(mapDOM);subgurim_Pano.setLocationAndPOV(new GLatLng(40.4168,-3.7038),{yaw:90,pitch:5,zoom:1});GEvent.addListener(subgurim_Pano, \"yawchanged\", function(yaw) { document.title = yaw; });", html);
+        Assert.Contains("subgurim_Pano = new GStreetviewPanorama(mapDOM);subgurim_Pano.setLocationAndPOV(new GLatLng(40.4168,-3.7038),{yaw:90,pitch:-20,zoom:1});GEvent.addListener(subgurim_Pano, \"yawchanged\", function(yaw) { document.title = yaw; });", html);
         Assert.Contains("addEvent(window,'load',load_subgurim_Pano,false);", html);
     }
 
@@ -66,7 +66,7 @@ public class PageTests
     public void Job17_MarkerManager()
     {
         string html = Host.Get("/Job17.aspx");
-        Assert.Matches(@"var (mManager_\w+) = new GMarkerManager\(subgurim_GMap1\);var near = new GMarker\(new GLatLng\(40,-3\)\);\1.addMarkers\(\[near\], 8,12\);", html);
+        Assert.Matches(@"var (mManager_\w+) = new GMarkerManager\(subgurim_GMap1,\{borderPadding:0\}\);var near = new GMarker\(new GLatLng\(40,-3\)\);\1.addMarkers\(\[near\], 8,12\);", html);
         // zoom levels are kept within 0..17
         Assert.Matches(@"var far = new GMarker\(new GLatLng\(41,-4\)\);mManager_\w+.addMarkers\(\[far\], 0,17\);", html);
         Assert.Matches(@"var info = new GMarker\(new GLatLng\(42,-5\)\);GEvent.addListener\(info, 'click', function\(\)\{ info.openInfoWindowHtml\('hello'\); \}\);mManager_\w+.addMarkers\(\[info\], 5\);", html);

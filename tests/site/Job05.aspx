@@ -8,11 +8,13 @@
         GOverViewMap overview = new GOverViewMap();
         overview.mapType = GMapType.GTypes.Hybrid;
         GMap1.gOverViewMap = overview;
-        GMap1.gHierarchicalMapTypeControl = new GHierarchicalMapTypeControl(new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Normal, GMapType.GTypes.Satellite, "Photos"));
+        GMap1.gHierarchicalMapTypeControl = new GHierarchicalMapTypeControl(new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Normal, GMapType.GTypes.Satellite, "Photos"),
+            new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Satellite, GMapType.GTypes.Hybrid, "Street names", true));
         GMap1.Add(new GControl(new DragZoomControl()));
         GMap1.Add(new GControl(new ExtMapTypeControl(true, false), new GControlPosition(GControlPosition.position.Bottom_Left)));
         GGoogleBarOptions bar = new GGoogleBarOptions();
         bar.showOnLoad = true;
+        bar.suppressInitialResultSelection = true;
         GMap1.Add(bar);
         GMap1.Add(new GAdsManager("pub-1234", GAdsManager.HelpSubgurimEnum.NoHelp));
     }

@@ -4,6 +4,7 @@
     protected void Page_Load(object sender, EventArgs e)
     {
         MarkerManager manager = new MarkerManager();
+        manager.options.borderPadding = 0;
         GMarker near = new GMarker(new GLatLng(40, -3));
         near.ID = "near";
         manager.Add(near, 8, 12);
