@@ -237,7 +237,8 @@ namespace Subgurim.Controles
                         }
                     }
                     var directions = new GDirections(this.map, this.divId);
-                    GEvent.addListener(directions, 'error', function() {this.error(directions);});             
+                    var gDir = this;
+                    GEvent.addListener(directions, 'error', function() {gDir.error(directions);});             
                     directions.load('from: ' + this.from + ' to: ' + this.to, this.getGDirectionProperties());
                 };
 

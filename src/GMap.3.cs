@@ -225,7 +225,8 @@ namespace Subgurim.Controles
                 {0}<input type=""text"" id=""{1}"" onkeypress=""return Subgurim_GDirection{6}(this, event);""></input>
                 {2}<input type=""text"" id=""{3}"" onkeypress=""return Subgurim_GDirection{6}(this, event);""></input>
                 <input type=""button"" value=""{4}"" id=""{5}"">
-            ", gDirection.fromText, gDirection.fromElementId, gDirection.toText, gDirection.toElementId, gDirection.buttonText, gDirection.buttonElementId, GMap_Id);
+                <div id=""{7}""></div>
+            ", gDirection.fromText, gDirection.fromElementId, gDirection.toText, gDirection.toElementId, gDirection.buttonText, gDirection.buttonElementId, GMap_Id, gDirection.divElementId);
             }
 
             ClientScriptProxy cs = ClientScriptProxy.Current;
@@ -295,7 +296,7 @@ namespace Subgurim.Controles
             {
                 GInfoWindow infowindow = new GInfoWindow();
                 infowindow.gMarker = marker;
-                infowindow.opened = true;
+                infowindow.opened = geoCoding.openedOnLoad;
                 infowindow.javascript = "place.address";
                 creaGeoCode.Append(infowindow.ToString(GMap_Id));
             }
@@ -308,8 +309,7 @@ namespace Subgurim.Controles
                 }
                 else
                 {
-                    GShowMapBlowUp gm = new GShowMapBlowUp(marker);
-                    creaGeoCode.Append(gm.ToString(GMap_Id));
+                    creaGeoCode.Append(marker.ToString(GMap_Id));
                 }
             }
 

@@ -38,7 +38,15 @@ public class PageTests
         string from = form.Groups[1].Value, to = form.Groups[2].Value, button = form.Groups[3].Value;
         Assert.Contains($"var gDirectionButtonsubgurim_GMap1=document.getElementById('{button}');var gDirectionFromsubgurim_GMap1=document.getElementById('{from}');var gDirectionTosubgurim_GMap1=document.getElementById('{to}');", html);
         Assert.Matches($@"gDirectionButtonsubgurim_GMap1.onclick=function\(\){{Subgurim_GDirection_load\(subgurim_GMap1,'\w+','{from}','{to}','es',false,G_TRAVEL_MODE_WALKING,true,false,':\('\);}};", html);
+        // the route's panel follows the button
+        string panel = Regex.Match(html, @"Subgurim_GDirection_load\(subgurim_GMap1,'(\w+)'").Groups[1].Value;
+        Assert.Contains($"id=\"{button}\"> <div id=\"{panel}\"></div>", html);
         Assert.Contains("function Subgurim_GDirection_load(_map, _divId, _fromId, _toId,", html);
+        // a failed route alerts through the object that load ran on
+        Assert.Contains("var gDir = this; GEvent.addListener(directions, 'error', function() {gDir.error(directions);});", html);
+        // shown by its marker alone; opened on the marker's click only
+        Assert.Matches(@"subgurim_GMap2.panTo\(point\);var (marker_\w+)=new GMarker\(point\);\1.id='\1';\1.gtype='marker';subgurim_GMap2.addOverlay\(\1\);\}\}", html);
+        Assert.Matches(@"subgurim_GMap3.addOverlay\((marker_\w+)\);GEvent.addListener\(\1,'click',function\(\)\{\1.openInfoWindowHtml\(''\+place.address\);\}\);\}\}", html);
         // with the element ids given, no inputs are written
         Assert.Contains("Subgurim_GDirection_load(subgurim_GMap2,'routeDiv','fromBox','toBox','',false,G_TRAVEL_MODE_DRIVING,false,false,':(');", html);
         Assert.Equal(2, Regex.Matches(html, "onkeypress=\"return Subgurim_GDirection").Count);

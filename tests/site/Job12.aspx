@@ -9,10 +9,13 @@
         direction.avoidHighways = true;
         GMap1.Add(direction);
         GMap2.Add(new GDirection("fromBox", "toBox", "goButton", "routeDiv"));
+        GMap2.Add(new GeoCoding(GeoCoding.ShowEnum.icon));
+        GMap3.Add(new GeoCoding(GeoCoding.ShowEnum.infowindow, false));
     }
 </script>
 <html><body><form runat="server">
 <cc1:GMap ID="GMap1" runat="server" />
 <input id="fromBox" /><input id="toBox" /><input type="button" id="goButton" /><div id="routeDiv"></div>
 <cc1:GMap ID="GMap2" runat="server" />
+<cc1:GMap ID="GMap3" runat="server" />
 </form></body></html>
