@@ -58,7 +58,7 @@ namespace Subgurim.Controles
 
 		public string[] eventArgs
 		{
-			get { return _eventArgs ?? _s_eventArgs.Split(separator); }
+			get { return _eventArgs ?? _s_eventArgs?.Split(separator) ?? new string[0]; }
 			set { _eventArgs = value; }
 		}
 

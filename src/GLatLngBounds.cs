@@ -84,9 +84,8 @@ public class GLatLngBounds
     /// <param name="latlngbounds">GLatLngBounds to compare.</param>
     public bool insersects(GLatLngBounds latlngbounds)
     {
-        // This is true only when exactly one of the other box's two corners lies inside this box.
-        // It is false when both corners are inside and when neither is.
-        return this.contains(latlngbounds.sw) && !this.contains(latlngbounds.ne) || !this.contains(latlngbounds.sw) && this.contains(latlngbounds.ne);
+        // The boxes overlap when their ranges overlap on both axes; touching edges count.
+        return sw.lat <= latlngbounds.ne.lat && latlngbounds.sw.lat <= ne.lat && sw.lng <= latlngbounds.ne.lng && latlngbounds.sw.lng <= ne.lng;
     }
     /// <summary>
     /// Returns whether or not the passed bounds are contained within the first GLatLngBounds.

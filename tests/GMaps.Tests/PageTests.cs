@@ -90,6 +90,7 @@ public class PageTests
         Assert.Contains("contains:True,False;containsBounds:True;center:12,25;span:4,10;empty:False,True;serialized:10,20;14,30=True;extended:10,20/20,35;", html);
         // bounds from shape points contain them all
         Assert.Contains("line:-2,-5/4,3;polygon:-2,-5/4,3;", html);
+        Assert.Contains("intersects:True,True,True,False;", html);
         Assert.Contains("zoom:3", html);
     }
 

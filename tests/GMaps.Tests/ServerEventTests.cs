@@ -25,6 +25,7 @@ public class ServerEventTests
         Assert.StartsWith("zoomEnd(7,9);", Send("/Job08.aspx", "6|" + Common + "|7;9"));
         Assert.StartsWith("mapType('Satellite');", Send("/Job08.aspx", "7|" + Common + "|k"));
         Assert.StartsWith("custom('myEvent','a,b');", Send("/Job08.aspx", "22|" + Common + "|myEvent;a;b"));
+        Assert.StartsWith("custom('refresh','');", Send("/Job08.aspx", "22|" + Common + "|refresh"));
     }
 
     [Fact]

@@ -19,6 +19,9 @@
         r.Add("line:" + fromLine.getSouthWest() + "/" + fromLine.getNorthEast());
         GLatLngBounds fromPolygon = GLatLngBounds.GetLatLngBoundsFromPolygon(new GPolygon(line));
         r.Add("polygon:" + fromPolygon.getSouthWest() + "/" + fromPolygon.getNorthEast());
+        GLatLngBounds a = new GLatLngBounds(new GLatLng(-5, 100), new GLatLng(5, 120));
+        r.Add("intersects:" + a.insersects(new GLatLngBounds(new GLatLng(-10, 105), new GLatLng(10, 110))) + "," + a.insersects(new GLatLngBounds(new GLatLng(-1, 105), new GLatLng(1, 115)))
+            + "," + a.insersects(a) + "," + a.insersects(new GLatLngBounds(new GLatLng(20, 0), new GLatLng(30, 10))));
         r.Add("zoom:" + GMap1.getBoundsZoomLevel(new GLatLngBounds(new GLatLng(0, 0), new GLatLng(18, 36))));
         Result.Text = string.Join(";", r.ToArray());
     }
