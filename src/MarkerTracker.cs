@@ -2,9 +2,9 @@
  * Builds the script statement that creates a marker tracker tied to one marker and one map, each
  * named by its script identifier. ToString registers its packed script resource through
  * GMapHelper, so every page that writes the tracker includes it, also after a postback that
- * restores the tracker from view state. ToString requires both map and markerID. It then passes markerID, map and the options object, in that
- * order, through a MethodAttributesCollection. That collection wraps the arguments in parentheses
- * and separates them with commas.
+ * restores the tracker from view state. ToString requires both map and markerID. It then passes
+ * markerID, map and the options object, in that order, through a MethodAttributesCollection. That
+ * collection wraps the arguments in parentheses and separates them with commas.
  */
 using System;
 using Subgurim.Helpers;
