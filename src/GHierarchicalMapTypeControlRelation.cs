@@ -111,10 +111,10 @@ namespace Subgurim.Controles
             ac.Add(stringParentType);
             ac.Add(stringChildType);
 
-            if (!string.IsNullOrEmpty(this.childText))
+            if (!string.IsNullOrEmpty(this.childText) || isDefault)
             {
                 // childText is wrapped in single quotes so it reaches the script as a string
-                // literal.
+                // literal; a default relation without text keeps its place as ''.
                 ac.Add(string.Format("'{0}'", this.childText));
             }
 

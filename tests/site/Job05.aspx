@@ -9,7 +9,8 @@
         overview.mapType = GMapType.GTypes.Hybrid;
         GMap1.gOverViewMap = overview;
         GMap1.gHierarchicalMapTypeControl = new GHierarchicalMapTypeControl(new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Normal, GMapType.GTypes.Satellite, "Photos"),
-            new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Satellite, GMapType.GTypes.Hybrid, "Street names", true));
+            new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Satellite, GMapType.GTypes.Hybrid, "Street names", true),
+            new GHierarchicalMapTypeControlRelation(GMapType.GTypes.Normal, GMapType.GTypes.Physical, null, true));
         GMap1.Add(new GControl(new DragZoomControl()));
         GMap1.Add(new GControl(new ExtMapTypeControl(true, false), new GControlPosition(GControlPosition.position.Bottom_Left)));
         GGoogleBarOptions bar = new GGoogleBarOptions();
