@@ -75,7 +75,7 @@ public class ContentTests
         // the overview map replaces the pre-built overview control
         Assert.DoesNotContain("addControl(new GOverviewMapControl())", html);
         Assert.Matches(@"_(GOverViewMap_\w+) = new GOverviewMapControl\(\);\s*subgurim_GMap1.addControl\(_\1\);[\s\S]*\1.setMapType\(G_HYBRID_MAP\);", html);
-        Assert.Matches(@"var (hierarchicalMapTypeControl_\w+) = new GHierarchicalMapTypeControl\(\);\1.addRelationship\(G_NORMAL_MAP,G_SATELLITE_MAP,'Photos'\);\1.addRelationship\(G_SATELLITE_MAP,G_HYBRID_MAP,'Street names',true\);.*?subgurim_GMap1.addControl\(\1\);", html);
+        Assert.Matches(@"var (hierarchicalMapTypeControl_\w+) = new GHierarchicalMapTypeControl\(\);\1.addRelationship\(G_NORMAL_MAP,G_SATELLITE_MAP,'Photos'\);\1.addRelationship\(G_SATELLITE_MAP,G_HYBRID_MAP,'Street names',true\);\1.addRelationship\([^;]*\);subgurim_GMap1.addControl\(\1\);", html);
         Assert.Contains(".addRelationship(G_NORMAL_MAP,G_PHYSICAL_MAP,'',true);", html);
         Assert.Contains("subgurim_GMap1.addControl(new DragZoomControl({},{},{}));", html);
         Assert.Contains("subgurim_GMap1.addControl(new ExtMapTypeControl({showTraffic:true}), new GControlPosition(G_ANCHOR_BOTTOM_LEFT, new GSize(0, 0)));", html);
