@@ -153,7 +153,7 @@ namespace Subgurim.Controles
 				temp.Append(WriteListener(source, param));
 
 				if (opened)
-					temp.AppendFormat("{0}.{1}({2},{3}{4});", source, who, gWhat, param, WriteOptions(param_isnotempty));
+					temp.AppendFormat("{0}.{1}({2}{3}{4});", source, who, gWhat, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true));
 			}
 			else if (null != point)
 			{
@@ -198,7 +198,7 @@ namespace Subgurim.Controles
 				}
 
 				var param_isnotempty = !string.IsNullOrEmpty(param);
-				var listener = new GListener(what_id, sourceEvent, string.Format("function(){{ {0}.{1}({2},{3}{4}); }}", source, who, gWhat, param, WriteOptions(param_isnotempty)));
+				var listener = new GListener(what_id, sourceEvent, string.Format("function(){{ {0}.{1}({2}{3}{4}); }}", source, who, gWhat, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true)));
 				temp.Append(listener);
 			}
 			return temp.ToString();

@@ -39,6 +39,9 @@ public class ContentTests
         Assert.Matches(@"GEvent.addListener\((marker_\w+), 'dblclick', function\(\)\{ \1.showMapBlowup\(\); \}\);", html);
         Assert.Matches(@"GEvent.addListener\(polygonID_\w+, ""click"", function\(\)\{ subgurim_GMap1.openInfoWindowHtml\(new GLatLng\(40,[-0-9.E]+\),'polygon'\); \}\);", html);
         Assert.Matches(@"GEvent.addListener\(polylineID_\w+, ""click"", function\(\)\{ subgurim_GMap1.openInfoWindowHtml\(new GLatLng\(30,1\),'polyline'\); \}\);", html);
+        // a blow-up on a shape without text or options calls with the point alone
+        Assert.Matches(@"GEvent.addListener\(polylineID_\w+, ""click"", function\(\)\{ subgurim_GMap1.showMapBlowup\(new GLatLng\(20,1\)\); \}\);", html);
+        Assert.Contains("subgurim_GMap1.showMapBlowup(new GLatLng(20,1));", html);
     }
 
     [Fact]

@@ -23,6 +23,11 @@
         onPolyline.gPolyline = new GPolyline(new List<GLatLng> { new GLatLng(30, 1), new GLatLng(31, 2) });
         onPolyline.html = "polyline";
         GMap1.Add(onPolyline);
+
+        GShowMapBlowUp onLine = new GShowMapBlowUp();
+        onLine.gPolyline = new GPolyline(new List<GLatLng> { new GLatLng(20, 1), new GLatLng(21, 2) });
+        onLine.opened = true;
+        GMap1.Add(onLine);
     }
 </script>
 <html><body><form runat="server"><cc1:GMap ID="GMap1" runat="server" /></form></body></html>
