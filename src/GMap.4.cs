@@ -321,7 +321,7 @@ namespace Subgurim.Controles
 
                 return new StringBuilder();
             }
-            set { PageContext.Context.Items.Add(GMap_Id + "contextInsideJS", value); }
+            set { PageContext.Context.Items[GMap_Id + "contextInsideJS"] = value; }
         }
 
         protected GAdsManager adsManager
