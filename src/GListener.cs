@@ -18,8 +18,8 @@ namespace Subgurim.Controles
     public class GListener
     {
         /// <summary>
-        /// source defaults to empty, but _handler has no initial value. Because the handler getter
-        /// trims, reading it while unset, including inside ToString, throws NullReferenceException.
+        /// source defaults to empty, but _handler has no initial value; the handler getter trims it
+        /// when set and gives null while unset, so ToString writes an empty handler.
         /// </summary>
         private string _source = string.Empty;
         private string _handler;
@@ -32,7 +32,7 @@ namespace Subgurim.Controles
         /// <summary>
         /// Server method name
         /// </summary>
-        public string handler { get { return this._handler.Trim(); } set { this._handler = value; } }
+        public string handler { get { return this._handler?.Trim(); } set { this._handler = value; } }
         /// <summary>
         /// Event type, like click
         /// </summary>

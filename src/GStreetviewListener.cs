@@ -26,7 +26,7 @@ namespace Subgurim.Controles
 		{
 			// The handler is trimmed on every read, so surrounding whitespace never reaches the
 			// emitted script.
-			get { return _handler.Trim(); }
+			get { return _handler?.Trim(); }
 			set { _handler = value; }
 		}
         public string my_sEvent { get { return _my_sEvent; } set { _my_sEvent = value; } }
