@@ -25,8 +25,8 @@ namespace Subgurim.Controles
 
         public override bool Equals(object obj)
         {
-            GPoint gp = (GPoint)obj;
-            bool equals = x.Equals(gp.x);
+            GPoint gp = obj as GPoint;
+            bool equals = gp != null && x.Equals(gp.x);
             if (equals)
             {
                 equals = y.Equals(gp.y);
@@ -36,7 +36,7 @@ namespace Subgurim.Controles
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return x.GetHashCode() ^ y.GetHashCode();
         }
     }
 }

@@ -17,6 +17,8 @@ public class ContentTests
         Assert.Contains("MapIconMaker.createLabeledMarkerIcon(({primaryColor:\"#0000FF\",strokeColor:\"#FFFFFF\",labelColor:\"#000000\",label:\"B\"}))", html);
         // a FlatIconOptions(20, 30) writes width, height and labelSize and nothing else
         Assert.Contains("MapIconMaker.createFlatIcon(({width:20,height:30,labelSize:0}))", html);
+        // equal points are one key
+        Assert.Single(new System.Collections.Generic.HashSet<Subgurim.Controles.GPoint> { new Subgurim.Controles.GPoint(10, 34), new Subgurim.Controles.GPoint(10, 34) });
     }
 
     [Fact]
