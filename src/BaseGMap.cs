@@ -174,8 +174,8 @@ namespace Subgurim.Controles{
         [Browsable(true)]
         [Description("The map width")]
         [Category("GoogleMaps.Subgurim.NET")]
-        [TypeConverter(typeof (Unit))]
-        [DefaultValue(typeof (UnitConverter), "500px")]
+        [TypeConverter(typeof (UnitConverter))]
+        [DefaultValue(typeof (Unit), "500px")]
         public override Unit Width{
             get { return (Unit) (ViewState["GoogleMapsWidth_" + GMap_Id] ?? Unit.Pixel(500)); }
             set { ViewState["GoogleMapsWidth_" + GMap_Id] = value; }
@@ -183,8 +183,8 @@ namespace Subgurim.Controles{
 
         [Description("The map height")]
         [Category("GoogleMaps.Subgurim.NET")]
-        [TypeConverter(typeof (Unit))]
-        [DefaultValue(typeof (UnitConverter), "300px")]
+        [TypeConverter(typeof (UnitConverter))]
+        [DefaultValue(typeof (Unit), "300px")]
         [Browsable(true)]
         public override Unit Height{
             get { return (Unit) (ViewState["GoogleMapsHeight_" + GMap_Id] ?? Unit.Pixel(300)); }
