@@ -106,7 +106,7 @@ namespace Subgurim.Controles
 		{
 			if (DesignMode)
 			{
-				writer.Write(string.Format("<div style=\"height:{0};width={1};font-size: 12px; font-family: Arial; background-color: #dcdcdc;\">Static Map</div>", Height, Width));
+				writer.Write(string.Format("<div style=\"height:{0};width:{1};font-size: 12px; font-family: Arial; background-color: #dcdcdc;\">Static Map</div>", Height, Width));
 				return;
 			}
 			writer.Write(string.Format("<img border=\"0\" alt=\"{1}\" src=\"{0}\" />", GetImageSrc(), GetAlt()));
