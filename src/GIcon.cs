@@ -76,7 +76,7 @@ namespace Subgurim.Controles
 		/// Reading the base icon's ID first fixes its generated name, and the "baseIcon_" prefix is
 		/// then added to that shared object, so it shows wherever that icon is used.
 		/// </summary>
-		public GIcon baseIcon { get { return _baseIcon; } set { _baseIcon = value; _baseIcon.ID = "baseIcon_" + _baseIcon.ID; } }
+		public GIcon baseIcon { get { return _baseIcon; } set { _baseIcon = value; if (value != null) _baseIcon.ID = "baseIcon_" + _baseIcon.ID; } }
 
         public MarkerIconOptions markerIconOptions { get; set; }
 
