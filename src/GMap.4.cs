@@ -346,6 +346,10 @@ namespace Subgurim.Controles
                 {
                     geoCoding = new GeoCoding();
                 }
+                else
+                {
+                    geoCoding = null;
+                }
             }
         }
 
@@ -374,6 +378,10 @@ namespace Subgurim.Controles
                 if (value)
                 {
                     gDirection = new GDirection();
+                }
+                else
+                {
+                    gDirection = null;
                 }
             }
         }
