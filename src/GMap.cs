@@ -133,6 +133,8 @@ namespace Subgurim.Controles
             resetGLayers();
             resetScreenOverlays();
             resetGroundOverlays();
+            resetDirection();
+            resetAjaxUpdateProgressMessage();
         }
         protected void reset(string myKey)
         {
