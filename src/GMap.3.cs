@@ -1065,7 +1065,7 @@ namespace Subgurim.Controles
                             }}
                         }}
 
-                        var infoQuery = '{3}='+this.sgmap_Id+'&{4}='+_args;
+                        var infoQuery = '{3}='+encodeURIComponent(this.sgmap_Id)+'&{4}='+encodeURIComponent(_args);
                        
                         if (!this.aspNetPostBack)
                         {{
