@@ -1,6 +1,7 @@
 /*
- * Root of the object tree that an XML serializer fills from an address lookup answer: a status and
- * one placemark. Both are created up front, so they can be read after construction without a null
+ * Root of the object tree that an address lookup answer fills: a name, a status and one placemark,
+ * each under one element name, so an XML serializer can write the tree and read it back. Status
+ * and placemark are created up front, so they can be read after construction without a null
  * check. valid reports success only when the status code is 200, so a fresh, unfilled object is
  * not valid because its code is 0.
  */
@@ -33,7 +34,6 @@ namespace Subgurim.Controles
         }
 
         [ System.Xml.Serialization.XmlElement("name")]
-        [ System.Xml.Serialization.XmlElement("Response")]
         public string name
         {
             get { return _name; }
@@ -41,14 +41,12 @@ namespace Subgurim.Controles
         }
 
         [ System.Xml.Serialization.XmlElement("Status")]
-        [ System.Xml.Serialization.XmlElement("Response")]
         public GeoCodeStatus Status
         {
             get { return _status; }
             set { _status = value; }
         }
 
-        [System.Xml.Serialization.XmlElement("Response")]
         [System.Xml.Serialization.XmlElement("Placemark")]
         public GeoCodePlacemark Placemark
         {

@@ -37,6 +37,12 @@ public class GeoTests
         var newMexico = new GLatLngBounds(new GLatLng(34, -108), new GLatLng(37, -104));
         GeoCode found = GMap.geoCodeRequest("Madrid", "K", newMexico);
         Assert.Equal("87010", found.Placemark.AddressDetails.Country.AdministrativeArea.SubAdministrativeArea.Locality.PostalCode.PostalCodeNumber);
+        // an XML serializer writes the result and reads it back
+        var serializer = new System.Xml.Serialization.XmlSerializer(typeof(GeoCode));
+        var xml = new System.IO.StringWriter();
+        serializer.Serialize(xml, found);
+        var copy = (GeoCode)serializer.Deserialize(new System.IO.StringReader(xml.ToString()));
+        Assert.Equal("87010", copy.Placemark.AddressDetails.Country.AdministrativeArea.SubAdministrativeArea.Locality.PostalCode.PostalCodeNumber);
         Assert.StartsWith("{\"name\":\"Madrid\",\"Status\":{\"code\":200,", GMap.geoCodeRequest("Madrid", "K", GeoCode.outputEnum.json, newMexico));
     }
 
