@@ -193,7 +193,6 @@ namespace Subgurim.Controles
         private static string GetGeoCodeRequestCore(string query, string Key, GeoCode.outputEnum output, string baseCountryCode, GLatLngBounds viewport)
         {
             query = Regex.Replace(query, @"\s{2,}", " ");
-            query = HttpUtility.HtmlEncode(query);
             query = HttpUtility.UrlEncode(query);
             QueryStringParameterCollection collection = new QueryStringParameterCollection();
             collection.Add("q", query);

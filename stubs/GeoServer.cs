@@ -103,7 +103,7 @@ static class GeoServer
 
     static string Geocode(NameValueCollection query, ref string type)
     {
-        string q = HttpUtility.HtmlDecode(query["q"] ?? string.Empty).Trim();
+        string q = (query["q"] ?? string.Empty).Trim();
         string output = query["output"] ?? "xml";
         int code = string.IsNullOrEmpty(query["key"]) ? 610 : q.Length == 0 ? 601 : 200;
         Place place = code == 200 ? Match(q, query) : null;

@@ -12,6 +12,8 @@ public class GeoTests
         Assert.Contains("found:True|200|Puerta del Sol, 28013 Madrid, Spain|8|ES|Comunidad de Madrid|Madrid|Madrid|Puerta del Sol|28013|40.4169,-3.7035<", html);
         Assert.Contains("unknown:UnknownAddress<", html);
         Assert.Contains("csv:200,8,39.8628,-4.0273<", html);
+        // the geocoder gets the place's name as it is written
+        Assert.Equal("08907", GMap.geoCodeRequest("L'Hospitalet", "K").Placemark.AddressDetails.Country.AdministrativeArea.SubAdministrativeArea.Locality.PostalCode.PostalCodeNumber);
     }
 
     [Fact]
