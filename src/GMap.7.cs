@@ -212,13 +212,14 @@ namespace Subgurim.Controles
 
             string sUrl = string.Format("http://maps.google.com/maps/geo{0}", collection);
             HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(sUrl);
-            HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse();
-            StreamReader oStreamReader = new StreamReader(oResponse.GetResponseStream());
-            string xml = oStreamReader.ReadToEnd();
-            // Frees the connection: requests beyond the host's connection limit wait for one.
-            oResponse.Close();
+            // Disposing frees the connection: requests beyond the host's connection limit wait for one.
+            using (HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse())
+            using (StreamReader oStreamReader = new StreamReader(oResponse.GetResponseStream()))
+            {
+                string xml = oStreamReader.ReadToEnd();
 
-            return xml;
+                return xml;
+            }
         }
     }
 }
