@@ -89,24 +89,35 @@ namespace Subgurim.Controles
             string strResponse = null;
             int returnValue = int.MinValue;
 
-            WebClient webClient = new WebClient();
-
-            string strUrlGeoName = string.Format("http://ws.geonames.org/srtm3?lat={0}&lng={1}", point.lat.ToString(Subgurim.Web.GMapHelper.UsCulture), point.lng.ToString(Subgurim.Web.GMapHelper.UsCulture));
-            string strUrlGeoName2 = string.Format("http://ws.geonames.org/gtopo30?lat={0}&lng={1}", point.lat.ToString(Subgurim.Web.GMapHelper.UsCulture), point.lng.ToString(Subgurim.Web.GMapHelper.UsCulture));
-            strResponse = webClient.DownloadString(strUrlGeoName);
-
-            if (!string.IsNullOrEmpty(strResponse))
+            using (WebClient webClient = new WebClient())
             {
-                returnValue = Convert.ToInt32(strResponse);
-            }
-
-            if (returnValue == int.MinValue)
-            {
-                strResponse = webClient.DownloadString(strUrlGeoName2);
-
-                if (!string.IsNullOrEmpty(strResponse))
+                string strUrlGeoName = string.Format("http://ws.geonames.org/srtm3?lat={0}&lng={1}", point.lat.ToString(Subgurim.Web.GMapHelper.UsCulture), point.lng.ToString(Subgurim.Web.GMapHelper.UsCulture));
+                string strUrlGeoName2 = string.Format("http://ws.geonames.org/gtopo30?lat={0}&lng={1}", point.lat.ToString(Subgurim.Web.GMapHelper.UsCulture), point.lng.ToString(Subgurim.Web.GMapHelper.UsCulture));
+                try
                 {
-                    returnValue = Convert.ToInt32(strResponse);
+                    strResponse = webClient.DownloadString(strUrlGeoName);
+
+                    if (!string.IsNullOrEmpty(strResponse))
+                    {
+                        returnValue = Convert.ToInt32(strResponse);
+                    }
+
+                    if (returnValue == int.MinValue)
+                    {
+                        strResponse = webClient.DownloadString(strUrlGeoName2);
+
+                        if (!string.IsNullOrEmpty(strResponse))
+                        {
+                            returnValue = Convert.ToInt32(strResponse);
+                        }
+                    }
+                }
+                // An unreachable service or a body that is no number gives int.MinValue.
+                catch (WebException)
+                {
+                }
+                catch (FormatException)
+                {
                 }
             }
 

@@ -63,5 +63,10 @@ public class GeoTests
     public void ElevationComesFromSrtm3WhenAPlaceIsNear()
     {
         Assert.Equal(650, geoName.getElevation(new GLatLng(40.417, -3.703)));
+        // a service that can't be reached gives no elevation
+        var proxy = System.Net.WebRequest.DefaultWebProxy;
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
+        try { Assert.Equal(int.MinValue, geoName.getElevation(new GLatLng(40.417, -3.703))); }
+        finally { System.Net.WebRequest.DefaultWebProxy = proxy; }
     }
 }
