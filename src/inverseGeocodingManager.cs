@@ -84,12 +84,15 @@ namespace Subgurim.Controles {
                 (this.N == int.MinValue ? string.Empty : "&maxRows=" + this.N)
                 );
 
-            WebClient wc = new WebClient();
-            wc.Encoding = Encoding.UTF8;
-            // DownloadString blocks until the reply arrives and throws WebException on network or
-            // HTTP errors. Before deserializing, every digit-comma-digit sequence in the whole
-            // reply, text values included, is rewritten with a period.
-            string retour = wc.DownloadString(url);
+            string retour;
+            using (WebClient wc = new WebClient())
+            {
+                wc.Encoding = Encoding.UTF8;
+                // DownloadString blocks until the reply arrives and throws WebException on network or
+                // HTTP errors. Before deserializing, every digit-comma-digit sequence in the whole
+                // reply, text values included, is rewritten with a period.
+                retour = wc.DownloadString(url);
+            }
 
             //Commas are used as decimal separator.
             retour = Regex.Replace(retour, @"(\d),(\d)", "$1.$2");
