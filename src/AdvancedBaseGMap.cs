@@ -39,7 +39,7 @@ namespace Subgurim.Controles{
         }
 
         public int getBoundsZoomLevel(GLatLngBounds latlngBounds){
-            return latlngBounds.getBoundsZoomLevel((double) Width.Value, (double) Height.Value);
+            return latlngBounds.getBoundsZoomLevel(Width.Value, Height.Value);
         }
     }
 }

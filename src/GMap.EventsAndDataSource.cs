@@ -39,8 +39,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_Click Click
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.click).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.click).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.click.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.click.ToString(), value); }
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Subgurim.Controles
         /// <param name="e">ClickEventArgs</param>
         protected string OnClick(GAjaxServerEventArgs e)
         {
-            GMap_Handler_ServerEvent_Click onClickHandler = (GMap_Handler_ServerEvent_Click)Events[((GListener.Event)GListener.Event.click).ToString()];
+            GMap_Handler_ServerEvent_Click onClickHandler = (GMap_Handler_ServerEvent_Click)Events[GListener.Event.click.ToString()];
             if(onClickHandler !=null)
                 return ManageServerEventReturn(onClickHandler(e.who, e), e);
             return string.Empty;
@@ -61,8 +61,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_MoveStart MoveStart
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.movestart).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.movestart).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.movestart.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.movestart.ToString(), value); }
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Subgurim.Controles
         /// <param name="e">MoveStartEventArgs</param>
         protected string OnMoveStart(GAjaxServerEventArgs e)
         {
-            GMap_Handler_ServerEvent_MoveStart onMoveStartHandler = (GMap_Handler_ServerEvent_MoveStart)Events[((GListener.Event)GListener.Event.movestart).ToString()];
+            GMap_Handler_ServerEvent_MoveStart onMoveStartHandler = (GMap_Handler_ServerEvent_MoveStart)Events[GListener.Event.movestart.ToString()];
             if (onMoveStartHandler != null)
                 return ManageServerEventReturn(onMoveStartHandler(e.who, e), e);
             return string.Empty;
@@ -83,8 +83,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_MoveEnd MoveEnd
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.moveend).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.moveend).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.moveend.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.moveend.ToString(), value); }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Subgurim.Controles
         /// <param name="e">MoveEndEventArgs</param>
         protected string OnMoveEnd(GAjaxServerEventArgs e)
         {
-            GMap_Handler_ServerEvent_MoveEnd onMoveEndHandler = (GMap_Handler_ServerEvent_MoveEnd)Events[((GListener.Event)GListener.Event.moveend).ToString()];
+            GMap_Handler_ServerEvent_MoveEnd onMoveEndHandler = (GMap_Handler_ServerEvent_MoveEnd)Events[GListener.Event.moveend.ToString()];
 
             if (onMoveEndHandler != null)
                 return ManageServerEventReturn(onMoveEndHandler(e.who, e), e);
@@ -107,8 +107,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_ZoomEnd ZoomEnd
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.zoomend).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.zoomend).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.zoomend.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.zoomend.ToString(), value); }
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Subgurim.Controles
         /// <param name="e">OnZoomEndEventArgs</param>
         protected string OnZoomEnd(GAjaxServerEventZoomArgs e)
         {
-            GMap_Handler_ServerEvent_ZoomEnd onZoomEndHandler = (GMap_Handler_ServerEvent_ZoomEnd)Events[((GListener.Event)GListener.Event.zoomend).ToString()];
+            GMap_Handler_ServerEvent_ZoomEnd onZoomEndHandler = (GMap_Handler_ServerEvent_ZoomEnd)Events[GListener.Event.zoomend.ToString()];
                 
             if (onZoomEndHandler != null)
                 return ManageServerEventReturn(onZoomEndHandler(e.who, e), e);
@@ -130,8 +130,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_MapTypeChanged MapTypeChanged
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.maptypechanged).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.maptypechanged).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.maptypechanged.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.maptypechanged.ToString(), value); }
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Subgurim.Controles
         /// <param name="e">MapTypeChangedEventArgs</param>
         protected string OnMapTypeChanged(GAjaxServerEventMapArgs e)
         {
-            GMap_Handler_ServerEvent_MapTypeChanged onMapTypeChangedHandler = (GMap_Handler_ServerEvent_MapTypeChanged)Events[((GListener.Event)GListener.Event.maptypechanged).ToString()];
+            GMap_Handler_ServerEvent_MapTypeChanged onMapTypeChangedHandler = (GMap_Handler_ServerEvent_MapTypeChanged)Events[GListener.Event.maptypechanged.ToString()];
             
             if (onMapTypeChangedHandler != null)
                 return ManageServerEventReturn(onMapTypeChangedHandler(e.who, e), e);
@@ -153,8 +153,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_DragStart DragStart
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.dragstart).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.dragstart).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.dragstart.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.dragstart.ToString(), value); }
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace Subgurim.Controles
         /// <param name="e">DragStartEventArgs</param>
         protected string OnDragStart(GAjaxServerEventArgs e)
         {
-            GMap_Handler_ServerEvent_DragStart onDragStartHandler = (GMap_Handler_ServerEvent_DragStart)Events[((GListener.Event)GListener.Event.dragstart).ToString()];
+            GMap_Handler_ServerEvent_DragStart onDragStartHandler = (GMap_Handler_ServerEvent_DragStart)Events[GListener.Event.dragstart.ToString()];
             
             if (onDragStartHandler != null)
                 return ManageServerEventReturn(onDragStartHandler(e.who, e), e);
@@ -176,8 +176,8 @@ namespace Subgurim.Controles
         [Category("GoogleMaps.subgurim.NET Events")]
         public event GMap_Handler_ServerEvent_DragEnd DragEnd
         {
-            add { Events.AddHandler(((GListener.Event)GListener.Event.dragend).ToString(), value); }
-            remove { Events.RemoveHandler(((GListener.Event)GListener.Event.dragend).ToString(), value); }
+            add { Events.AddHandler(GListener.Event.dragend.ToString(), value); }
+            remove { Events.RemoveHandler(GListener.Event.dragend.ToString(), value); }
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Subgurim.Controles
         /// <param name="e">DragEndEventArgs</param>
         protected string OnDragEnd(GAjaxServerEventArgs e)
         {
-            GMap_Handler_ServerEvent_DragEnd onDragEndHandler = (GMap_Handler_ServerEvent_DragEnd)Events[((GListener.Event)GListener.Event.dragend).ToString()];
+            GMap_Handler_ServerEvent_DragEnd onDragEndHandler = (GMap_Handler_ServerEvent_DragEnd)Events[GListener.Event.dragend.ToString()];
             
             if (onDragEndHandler != null)
                 return ManageServerEventReturn(onDragEndHandler(e.who, e), e);

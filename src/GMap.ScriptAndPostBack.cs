@@ -849,7 +849,7 @@ namespace Subgurim.Controles
         {
             if (enableServerEvents)
             {
-                if (Events[((GListener.Event)GListener.Event.click).ToString()] != null ||
+                if (Events[GListener.Event.click.ToString()] != null ||
                     Events[event_MarkerClick] != null ||
                     Events[event_PolygonClick] != null ||
                     Events[event_PolylineClick] != null)
@@ -887,7 +887,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.click, GMap_Id, isAspNetPostBackServerEventsType.ToString().ToLower())));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.movestart).ToString()] != null)
+                if (Events[GListener.Event.movestart.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.movestart,
@@ -900,7 +900,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.movestart, GMap_Id)));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.moveend).ToString()] != null)
+                if (Events[GListener.Event.moveend.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.moveend,
@@ -913,7 +913,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.moveend, GMap_Id)));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.dragstart).ToString()] != null)
+                if (Events[GListener.Event.dragstart.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.dragstart,
@@ -926,7 +926,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.dragstart, GMap_Id)));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.dragend).ToString()] != null)
+                if (Events[GListener.Event.dragend.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.dragend,
@@ -939,7 +939,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.dragend, GMap_Id)));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.maptypechanged).ToString()] != null)
+                if (Events[GListener.Event.maptypechanged.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.maptypechanged,
@@ -954,7 +954,7 @@ namespace Subgurim.Controles
                     ", (int)GListener.Event.maptypechanged, GMap_Id)));
                 }
 
-                if (Events[((GListener.Event)GListener.Event.zoomend).ToString()] != null)
+                if (Events[GListener.Event.zoomend.ToString()] != null)
                 {
                     this.addListener(
                         new GListener(GMap_Id, GListener.Event.zoomend,

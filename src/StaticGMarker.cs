@@ -20,7 +20,7 @@ namespace Subgurim.Controles
         /// <summary>
         /// Defaults to a space, which the trim in ToString removes when nothing follows it.
         /// </summary>
-        private char _alpha_character = (char)32;
+        private char _alpha_character = ' ';
 
         public GLatLng point { get { return _point; } set { _point = value; } }
 

@@ -87,7 +87,7 @@ public class StaticPath
             string alpha_str = alpha.ToString("X");
             if (alpha_str.Length == 1)
             {
-                alpha_str = (0 + alpha_str);
+                alpha_str = "0" + alpha_str;
             }
             return alpha_str;
         }
