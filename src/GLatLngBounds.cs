@@ -241,8 +241,7 @@ public class GLatLngBounds
     /// <returns>true or false.</returns>
     private bool containsLongitude(GLatLng latlng)
     {
-        bool flag1 = (latlng.lng <= ne.lng) && (latlng.lng >= sw.lng);
-        return flag1;
+        return (latlng.lng <= ne.lng) && (latlng.lng >= sw.lng);
     }
 
     /// <summary>
@@ -252,8 +251,7 @@ public class GLatLngBounds
     /// <returns>true or false.</returns>
     private bool containsLatitude(GLatLng latlng)
     {
-        bool flag = (latlng.lat <= ne.lat) && (latlng.lat >= sw.lat);
-        return flag;
+        return (latlng.lat <= ne.lat) && (latlng.lat >= sw.lat);
     }
 
     /// <summary>
@@ -283,8 +281,7 @@ public class GLatLngBounds
         // reverse order.
         distance = Math.Abs(distance);
         distance += offset * distance;
-        double calc = Math.Log(degrees / distance, 2);
-        return calc;
+        return Math.Log(degrees / distance, 2);
     }
     /// <summary>
     /// Serializes this LatLngBounds.

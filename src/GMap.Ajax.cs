@@ -32,8 +32,7 @@ namespace Subgurim.Controles
 
         private void PostBackManager(string serverArguments)
         {
-            string argumento = serverArguments;
-            string[] aArgumento = argumento.Split('|');
+            string[] aArgumento = serverArguments.Split('|');
 
             if (aArgumento.Length == 3)
             {

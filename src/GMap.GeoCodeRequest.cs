@@ -24,8 +24,7 @@ namespace Subgurim.Controles
             if (!string.IsNullOrEmpty(Key))
             {
                 string xml = GetGeoCodeRequestCore(query, Key, output, baseCountryCode, viewport);
-                GeoCode xmlDoc = GetGeoCodeFromXML(xml);
-                return xmlDoc;
+                return GetGeoCodeFromXML(xml);
             }
             return null;
         }
@@ -216,9 +215,7 @@ namespace Subgurim.Controles
             using (HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse())
             using (StreamReader oStreamReader = new StreamReader(oResponse.GetResponseStream()))
             {
-                string xml = oStreamReader.ReadToEnd();
-
-                return xml;
+                return oStreamReader.ReadToEnd();
             }
         }
     }

@@ -357,7 +357,6 @@ namespace Subgurim.Controles
         {
             if (enableGetGMapElementById)
             {
-                StringBuilder sbAux = new StringBuilder();
                 GListener overlayAdd_Listener = new GListener(GMap_Id, GListener.Event.addoverlay,
                     string.Format(@"function(overlay) {{ if(overlay) {{ GMapsProperties['{0}']['overlayArray'].push(overlay); }} }}", GMap_Id));
 
@@ -370,8 +369,6 @@ namespace Subgurim.Controles
                 this.addListener(overlayAdd_Listener);
                 this.addListener(overlayClear_Listener);
                 this.addListener(overlayRemove_Listener);
-
-                return GMapHelper.Minimize(sbAux.ToString(), true);
             }
 
             return string.Empty;

@@ -392,14 +392,13 @@ namespace Subgurim.Controles
         public virtual string ToString(ref StringBuilder sbIcono)
         {
             JSONCollection jsonCollection = new JSONCollection();
-            StringBuilder sbOptions = new StringBuilder();
 
             // The icon's script is appended to the caller's sbIcono, and the returned text carries
             // only options. The ref parameter is never reassigned here.
             GetProperties(jsonCollection, sbIcono);
 
             // The returned string is the collection's text.
-            return sbOptions + jsonCollection.ToString();
+            return jsonCollection.ToString();
         }
 
         /// <summary>
