@@ -21,14 +21,14 @@ namespace Subgurim.Controles
 
         public override string ToString()
         {
-            JSONCollection oo = new JSONCollection(false);
-            oo.Add("buttonclick", this.buttonclick, !string.IsNullOrEmpty(this.buttonclick));
-            oo.Add("dragstart", this.dragstart, !string.IsNullOrEmpty(this.dragstart));
-            oo.Add("dragging", this.dragging, !string.IsNullOrEmpty(this.dragging));
-            oo.Add("dragend", this.dragend, !string.IsNullOrEmpty(this.dragend));
-            oo.Add("backbuttonclick", this.backbuttonclick, !string.IsNullOrEmpty(this.backbuttonclick));
+            JSONCollection json = new JSONCollection(false);
+            json.Add("buttonclick", this.buttonclick, !string.IsNullOrEmpty(this.buttonclick));
+            json.Add("dragstart", this.dragstart, !string.IsNullOrEmpty(this.dragstart));
+            json.Add("dragging", this.dragging, !string.IsNullOrEmpty(this.dragging));
+            json.Add("dragend", this.dragend, !string.IsNullOrEmpty(this.dragend));
+            json.Add("backbuttonclick", this.backbuttonclick, !string.IsNullOrEmpty(this.backbuttonclick));
 
-            return oo.ToString();
+            return json.ToString();
         }
     }
 }

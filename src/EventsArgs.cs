@@ -133,7 +133,7 @@ namespace Subgurim.Controles
 			}
 			else if (gPolygon != null || gPolyline != null)
 			{
-				string gWhat = string.Empty;
+				string shapeCenter = string.Empty;
 
 				//CENTER POINT
 				if (gPolygon != null)
@@ -141,19 +141,19 @@ namespace Subgurim.Controles
 					gPolygon.clickable = true;
 					var bounds = GLatLngBounds.GetLatLngBoundsFromPolygon(gPolygon);
 					temp.Append(gPolygon.ToString(source));
-					gWhat = bounds.getCenter().ToString("new");
+					shapeCenter = bounds.getCenter().ToString("new");
 				}
 				else if (gPolyline != null)
 				{
 					gPolyline.clickable = true;
 					temp.Append(gPolyline.ToString(source));
-					gWhat = gPolyline.points[0].ToString("new");
+					shapeCenter = gPolyline.points[0].ToString("new");
 				}
 
 				temp.Append(WriteListener(source, param));
 
 				if (opened)
-					temp.AppendFormat("{0}.{1}({2}{3}{4});", source, who, gWhat, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true));
+					temp.AppendFormat("{0}.{1}({2}{3}{4});", source, who, shapeCenter, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true));
 			}
 			else if (null != point)
 			{
@@ -181,36 +181,36 @@ namespace Subgurim.Controles
 			}
 			else if (gPolygon != null || gPolyline != null)
 			{
-				var what_id = string.Empty;
-				var gWhat = string.Empty;
+				var shapeID = string.Empty;
+				var shapeCenter = string.Empty;
 
 				//CENTER POINT
 				if (gPolygon != null)
 				{
 					var bounds = GLatLngBounds.GetLatLngBoundsFromPolygon(gPolygon);
-					gWhat = bounds.getCenter().ToString("new");
-					what_id = gPolygon.PolygonID;
+					shapeCenter = bounds.getCenter().ToString("new");
+					shapeID = gPolygon.PolygonID;
 				}
 				else if (gPolyline != null)
 				{
-					gWhat = gPolyline.points[0].ToString("new");
-					what_id = gPolyline.PolylineID;
+					shapeCenter = gPolyline.points[0].ToString("new");
+					shapeID = gPolyline.PolylineID;
 				}
 
 				var param_isnotempty = !string.IsNullOrEmpty(param);
-				var listener = new GListener(what_id, sourceEvent, string.Format("function(){{ {0}.{1}({2}{3}{4}); }}", source, who, gWhat, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true)));
+				var listener = new GListener(shapeID, sourceEvent, string.Format("function(){{ {0}.{1}({2}{3}{4}); }}", source, who, shapeCenter, !param_isnotempty ? string.Empty : "," + param, WriteOptions(true)));
 				temp.Append(listener);
 			}
 			return temp.ToString();
 		}
 
-		protected string WriteOptions(bool b_param)
+		protected string WriteOptions(bool addInitialComma)
 		{
 			if (options == null)
 				return string.Empty;
 
 			var optionsString = options.ToString(GetType());
-			optionsString = b_param ? "," + optionsString : optionsString;
+			optionsString = addInitialComma ? "," + optionsString : optionsString;
 			return optionsString;
 		}
 	}

@@ -58,12 +58,12 @@ namespace Subgurim.Controles
             string publisherIdTemp = ((int)helpSubgurim > DateTime.Now.Millisecond)
                 ? subgurimPublisherId : this.publisherId;
 
-            StringBuilder oo = new StringBuilder();
-            oo.AppendFormat(@"var {0} = new GAdsManager({1},'{2}'{3});", this.ID, source, publisherIdTemp, options.ToString());
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat(@"var {0} = new GAdsManager({1},'{2}'{3});", this.ID, source, publisherIdTemp, options.ToString());
 
-            oo.AppendFormat(@"{0}.enable();", this.ID);
+            sb.AppendFormat(@"{0}.enable();", this.ID);
 
-            return oo.ToString();
+            return sb.ToString();
         }
     }
 }

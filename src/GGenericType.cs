@@ -38,28 +38,28 @@ namespace Subgurim.Controles
         /// </summary>
         internal static string getType(Type mapClass, int mapType)
         {
-            string NMAP = string.Empty;
+            string name = string.Empty;
             if (mapClass == typeof(GMap))
             {
-                NMAP = GMapType.getType((GMapType.GTypes)mapType);
+                name = GMapType.getType((GMapType.GTypes)mapType);
             }
             else if (mapClass == typeof(GMoonMap))
             {
-                NMAP = GMoonMapType.getType((GMoonMapType.GTypes)mapType);
+                name = GMoonMapType.getType((GMoonMapType.GTypes)mapType);
             }
             else if (mapClass == typeof(GSkyMap))
             {
-                NMAP = GSkyMapType.getType((GSkyMapType.GTypes)mapType);
+                name = GSkyMapType.getType((GSkyMapType.GTypes)mapType);
             }
             else if (mapClass == typeof(GMarsMap))
             {
-                NMAP = GMarsMapType.getType((GMarsMapType.GTypes)mapType);
+                name = GMarsMapType.getType((GMarsMapType.GTypes)mapType);
             }
             else if (mapClass == typeof(GEarthMap))
             {
-                NMAP = GEarthMapType.getType((GEarthMapType.GTypes)mapType);
+                name = GEarthMapType.getType((GEarthMapType.GTypes)mapType);
             }
-            return NMAP;
+            return name;
         }
 
         /// <summary>
@@ -67,28 +67,28 @@ namespace Subgurim.Controles
         /// </summary>
         internal static object getType(Type mapClass, string mapType)
         {
-            object NMAP = string.Empty;
+            object type = string.Empty;
             if (mapClass == typeof(GMap))
             {
-                NMAP = GMapType.getType(mapType);
+                type = GMapType.getType(mapType);
             }
             else if (mapClass == typeof(GMoonMap))
             {
-                NMAP = GMoonMapType.getType(mapType);
+                type = GMoonMapType.getType(mapType);
             }
             else if (mapClass == typeof(GSkyMap))
             {
-                NMAP = GSkyMapType.getType(mapType);
+                type = GSkyMapType.getType(mapType);
             }
             else if (mapClass == typeof(GMarsMap))
             {
-                NMAP = GMarsMapType.getType(mapType);
+                type = GMarsMapType.getType(mapType);
             }
             else if (mapClass == typeof(GEarthMap))
             {
-                NMAP = GEarthMapType.getType(mapType);
+                type = GEarthMapType.getType(mapType);
             }
-            return NMAP;
+            return type;
         }
     }
 }

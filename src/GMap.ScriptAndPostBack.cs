@@ -132,18 +132,18 @@ namespace Subgurim.Controles
         
         private void CreateControlJavascript()
         {
-            string x = BuildJavascriptCore();
-            string y;
+            string core = BuildJavascriptCore();
+            string load;
             if (Page.IsPostBack)
             {
-                y = string.Format("setTimeout('{0}', 200);", getGMapLoadFunctionName());
+                load = string.Format("setTimeout('{0}', 200);", getGMapLoadFunctionName());
             }
             else
             {
-                y = GMapHelper.Minimize(JavascriptInitialization(), true);
+                load = GMapHelper.Minimize(JavascriptInitialization(), true);
             }
 
-            string js = x + y;
+            string js = core + load;
 
             ClientScriptProxy cs = ClientScriptProxy.Current;
             cs.RegisterStartupScript(Page, Page.GetType(), GMap_Id, js, true);
@@ -304,8 +304,8 @@ namespace Subgurim.Controles
             {
                 if (geoCoding.show == GeoCoding.ShowEnum.mapBlowUp)
                 {
-                    GShowMapBlowUp gm = new GShowMapBlowUp(marker);
-                    creaGeoCode.Append(gm.ToString(GMap_Id));
+                    GShowMapBlowUp mapBlowUp = new GShowMapBlowUp(marker);
+                    creaGeoCode.Append(mapBlowUp.ToString(GMap_Id));
                 }
                 else
                 {
@@ -591,22 +591,22 @@ namespace Subgurim.Controles
         }
         private string CreateCustomOverlays()
         {
-            StringBuilder kml = new StringBuilder();
+            StringBuilder overlays = new StringBuilder();
             foreach (GCustomOverlay customOverlay in customOverlays)
             {
-                kml.Append(customOverlay.ToString(GMap_Id));
+                overlays.Append(customOverlay.ToString(GMap_Id));
             }
-            return kml.ToString();
+            return overlays.ToString();
         }
         private string CreateControls()
         {
             StringBuilder sbOut = new StringBuilder();
 
-            bool ov = gOverViewMap != null;
+            bool hasOverViewMap = gOverViewMap != null;
 
             foreach (KeyValuePair<string, GControl> kvp in GControls)
             {
-                if (!ov || kvp.Value.name != GControl.GetControl(GControl.preBuilt.GOverviewMapControl))
+                if (!hasOverViewMap || kvp.Value.name != GControl.GetControl(GControl.preBuilt.GOverviewMapControl))
                 {
                     sbOut.Append(kvp.Value.ToString(GMap_Id));
                 }

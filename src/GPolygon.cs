@@ -47,9 +47,9 @@ namespace Subgurim.Controles
 			this.points = points;
 		}
 
-		public GPolygon(GPolyline polilyne)
+		public GPolygon(GPolyline polyline)
 		{
-			addFromPolyline(polilyne, true);
+			addFromPolyline(polyline, true);
 		}
 
 		public GPolygon(List<GLatLng> points, string strokeColor)
@@ -300,9 +300,9 @@ namespace Subgurim.Controles
 			for (int i = 0; i < sides + 1; i++)
 			{
 				double newAngle = angle * i * (Math.PI / 180) + inclination;
-				double cos = center.lat + (radius * Math.Cos(newAngle));
-				double sin = center.lng + (radius * Math.Sin(newAngle));
-				points.Add(new GLatLng(cos, sin));
+				double lat = center.lat + (radius * Math.Cos(newAngle));
+				double lng = center.lng + (radius * Math.Sin(newAngle));
+				points.Add(new GLatLng(lat, lng));
 			}
 		}
 
@@ -311,14 +311,14 @@ namespace Subgurim.Controles
 			createPolygon(center, sides, radius, Math.PI / sides);
 		}
 
-		public void addFromPolyline(GPolyline polilyne, bool setPolylineStyles)
+		public void addFromPolyline(GPolyline polyline, bool setPolylineStyles)
 		{
-			points.AddRange(polilyne.points);
+			points.AddRange(polyline.points);
 			if (setPolylineStyles)
 			{
-				strokeColor = polilyne.color;
-				strokeOpacity = polilyne.opacity;
-				strokeWeight = polilyne.weight;
+				strokeColor = polyline.color;
+				strokeOpacity = polyline.opacity;
+				strokeWeight = polyline.weight;
 			}
 		}
 

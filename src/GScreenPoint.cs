@@ -27,13 +27,13 @@ namespace Subgurim.Controles
 
         public override string ToString()
         {
-            Helpers.MethodAttributesCollection r = new Subgurim.Helpers.MethodAttributesCollection();
-            r.Add(x, (typeof(double)));
-            r.Add(y, (typeof(double)));
-            r.Add(xunits, xunits != unitEnum.none, typeof(string));
-            r.Add(yunits, yunits != unitEnum.none, typeof(string));
+            Helpers.MethodAttributesCollection collection = new Subgurim.Helpers.MethodAttributesCollection();
+            collection.Add(x, (typeof(double)));
+            collection.Add(y, (typeof(double)));
+            collection.Add(xunits, xunits != unitEnum.none, typeof(string));
+            collection.Add(yunits, yunits != unitEnum.none, typeof(string));
 
-            return string.Format("new GScreenPoint{0}", r);
+            return string.Format("new GScreenPoint{0}", collection);
         }
     }
 }

@@ -69,10 +69,10 @@ namespace Subgurim.Controles
 
         private void CreateCommonJavascript()
         {
-            Subgurim.Controls.GoogleMaps.ClientScriptProxy csm = Subgurim.Controls.GoogleMaps.ClientScriptProxy.Current;
-            System.Text.StringBuilder b = new System.Text.StringBuilder();
+            Subgurim.Controls.GoogleMaps.ClientScriptProxy cs = Subgurim.Controls.GoogleMaps.ClientScriptProxy.Current;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-            b.Append(@"                
+            sb.Append(@"                
                     function addEvent(el, ev, fn) 
                     {
                         if (el.addEventListener) 
@@ -84,24 +84,24 @@ namespace Subgurim.Controles
                     } 
                     addEvent(window,'unload',GUnload,false);
                 ");
-            csm.RegisterStartupScript(Page, Page.GetType(), "GStreetview_CreateCommonJavascript", GMapHelper.Minimize(b.ToString(), true), true);
+            cs.RegisterStartupScript(Page, Page.GetType(), "GStreetview_CreateCommonJavascript", GMapHelper.Minimize(sb.ToString(), true), true);
         }
 
         private void CreateControlJavascript()
         {
             string core = BuildJavascriptCore();
-            string c;
+            string load;
             if (Page.IsPostBack)
             {
-                c = string.Format("setTimeout('{0}', 200);", this.getGMapLoadFunctionName());
+                load = string.Format("setTimeout('{0}', 200);", this.getGMapLoadFunctionName());
             }
             else
             {
-                c = GMapHelper.Minimize(JavascriptInitialization(), true);
+                load = GMapHelper.Minimize(JavascriptInitialization(), true);
             }
 
-            Subgurim.Controls.GoogleMaps.ClientScriptProxy csm = Subgurim.Controls.GoogleMaps.ClientScriptProxy.Current;
-            csm.RegisterStartupScript(Page, Page.GetType(), this.GMap_Id, core + c, true);
+            Subgurim.Controls.GoogleMaps.ClientScriptProxy cs = Subgurim.Controls.GoogleMaps.ClientScriptProxy.Current;
+            cs.RegisterStartupScript(Page, Page.GetType(), this.GMap_Id, core + load, true);
         }
 
         private string JavascriptInitialization()

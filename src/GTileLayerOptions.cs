@@ -81,16 +81,16 @@ public class GTileLayerOptions
 
     public override string ToString()
     {
-        JSONCollection a = new JSONCollection();
+        JSONCollection json = new JSONCollection();
         // The template and the PNG flag are added with no condition, so they appear even when they
         // hold their default values.
-        a.Add("tileUrlTemplate", tileUrlTemplate, typeof(string));
-        a.Add("isPng", isPng, typeof(bool));
+        json.Add("tileUrlTemplate", tileUrlTemplate, typeof(string));
+        json.Add("isPng", isPng, typeof(bool));
         // Opacity is formatted with GMapHelper.UsCulture rather than the server's current culture,
         // so the number's text does not depend on the host's settings.
-        a.Add("opacity", opacity.ToString(GMapHelper.UsCulture));
+        json.Add("opacity", opacity.ToString(GMapHelper.UsCulture));
         // The cursor is written only when it is something other than cursor.none.
-        a.Add("draggingCursor", draggingCursor, draggingCursor != cursor.none, typeof(string));
-        return a.ToString();
+        json.Add("draggingCursor", draggingCursor, draggingCursor != cursor.none, typeof(string));
+        return json.ToString();
     }
 }

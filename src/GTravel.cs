@@ -43,12 +43,12 @@ namespace Subgurim.Controles {
 
         #endregion
 
-        public string ToString(string source, ref int i_Delta)
+        public string ToString(string source, ref int delay)
         {
             // The counter is increased before use and the caller keeps the new total. Starting
             // from 0 with deltas 1000 and 500, the calls get 1000 and then 1500.
-            i_Delta += this.delta;
-            return String.Format("viaje_{0}({1}, {2}, {3}, {4});", source, this.from.ToString("new"), this.to.ToString("new"), this.kphSpeed, i_Delta);
+            delay += this.delta;
+            return String.Format("viaje_{0}({1}, {2}, {3}, {4});", source, this.from.ToString("new"), this.to.ToString("new"), this.kphSpeed, delay);
         }
     }
 }

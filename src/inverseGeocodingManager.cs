@@ -111,11 +111,11 @@ namespace Subgurim.Controles {
             {
                 // Malformed XML makes Deserialize throw InvalidOperationException; the as cast
                 // yields null only if the result is not an inverseGeocoding.
-                inverseGeocoding tmp = xs.Deserialize(reader) as inverseGeocoding;
+                inverseGeocoding result = xs.Deserialize(reader) as inverseGeocoding;
 
-                if (tmp != null)
+                if (result != null)
                 {
-                    foreach (geoName item in tmp.geonames)
+                    foreach (geoName item in result.geonames)
                     {
                         // Stamps each result with the query point, which is the only link between
                         // a returned place and the coordinate it was searched from.
@@ -123,7 +123,7 @@ namespace Subgurim.Controles {
                     }
                 }
 
-                return tmp;
+                return result;
             }
         }
     }

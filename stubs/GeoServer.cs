@@ -139,36 +139,36 @@ static class GeoServer
             .FirstOrDefault();
     }
 
-    static string X(string s) { return System.Security.SecurityElement.Escape(s); }
+    static string XmlEscape(string s) { return System.Security.SecurityElement.Escape(s); }
 
     static string Kml(string q, int code, int accuracy, Place p)
     {
         var sb = new StringBuilder();
         sb.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>\n<kml xmlns=\"http://earth.google.com/kml/2.0\"><Response>");
-        sb.AppendFormat("<name>{0}</name><Status><code>{1}</code><request>geocode</request></Status>", X(q), code);
+        sb.AppendFormat("<name>{0}</name><Status><code>{1}</code><request>geocode</request></Status>", XmlEscape(q), code);
         if (p != null)
         {
-            sb.AppendFormat("<Placemark id=\"p1\"><address>{0}</address>", X(p.Address));
-            sb.AppendFormat("<AddressDetails Accuracy=\"{0}\" xmlns=\"urn:oasis:names:tc:ciq:xsdschema:xAL:2.0\"><Country><CountryNameCode>{1}</CountryNameCode><CountryName>{2}</CountryName>", accuracy, X(p.CountryCode), X(p.CountryName));
-            sb.AppendFormat("<AdministrativeArea><AdministrativeAreaName>{0}</AdministrativeAreaName><SubAdministrativeArea><SubAdministrativeAreaName>{1}</SubAdministrativeAreaName>", X(p.AdminArea), X(p.SubAdminArea));
-            sb.AppendFormat("<Locality><LocalityName>{0}</LocalityName><Thoroughfare><ThoroughfareName>{1}</ThoroughfareName></Thoroughfare><PostalCode><PostalCodeNumber>{2}</PostalCodeNumber></PostalCode></Locality>", X(p.Locality), X(p.Street), X(p.PostalCode));
+            sb.AppendFormat("<Placemark id=\"p1\"><address>{0}</address>", XmlEscape(p.Address));
+            sb.AppendFormat("<AddressDetails Accuracy=\"{0}\" xmlns=\"urn:oasis:names:tc:ciq:xsdschema:xAL:2.0\"><Country><CountryNameCode>{1}</CountryNameCode><CountryName>{2}</CountryName>", accuracy, XmlEscape(p.CountryCode), XmlEscape(p.CountryName));
+            sb.AppendFormat("<AdministrativeArea><AdministrativeAreaName>{0}</AdministrativeAreaName><SubAdministrativeArea><SubAdministrativeAreaName>{1}</SubAdministrativeAreaName>", XmlEscape(p.AdminArea), XmlEscape(p.SubAdminArea));
+            sb.AppendFormat("<Locality><LocalityName>{0}</LocalityName><Thoroughfare><ThoroughfareName>{1}</ThoroughfareName></Thoroughfare><PostalCode><PostalCodeNumber>{2}</PostalCodeNumber></PostalCode></Locality>", XmlEscape(p.Locality), XmlEscape(p.Street), XmlEscape(p.PostalCode));
             sb.Append("</SubAdministrativeArea></AdministrativeArea></Country></AddressDetails>");
             sb.AppendFormat(Us, "<Point><coordinates>{0},{1},0</coordinates></Point></Placemark>", p.Lng, p.Lat);
         }
         return sb.Append("</Response></kml>").ToString();
     }
 
-    static string J(string s) { return "\"" + HttpUtility.JavaScriptStringEncode(s) + "\""; }
+    static string JsonString(string s) { return "\"" + HttpUtility.JavaScriptStringEncode(s) + "\""; }
 
     static string Json(string q, int code, int accuracy, Place p)
     {
         var sb = new StringBuilder();
-        sb.AppendFormat("{{\"name\":{0},\"Status\":{{\"code\":{1},\"request\":\"geocode\"}}", J(q), code);
+        sb.AppendFormat("{{\"name\":{0},\"Status\":{{\"code\":{1},\"request\":\"geocode\"}}", JsonString(q), code);
         if (p != null)
         {
-            sb.AppendFormat(",\"Placemark\":[{{\"id\":\"p1\",\"address\":{0},\"AddressDetails\":{{\"Accuracy\":{1},\"Country\":{{\"CountryNameCode\":{2},\"CountryName\":{3},", J(p.Address), accuracy, J(p.CountryCode), J(p.CountryName));
-            sb.AppendFormat("\"AdministrativeArea\":{{\"AdministrativeAreaName\":{0},\"SubAdministrativeArea\":{{\"SubAdministrativeAreaName\":{1},", J(p.AdminArea), J(p.SubAdminArea));
-            sb.AppendFormat("\"Locality\":{{\"LocalityName\":{0},\"Thoroughfare\":{{\"ThoroughfareName\":{1}}},\"PostalCode\":{{\"PostalCodeNumber\":{2}}}}}}}}}}}}},", J(p.Locality), J(p.Street), J(p.PostalCode));
+            sb.AppendFormat(",\"Placemark\":[{{\"id\":\"p1\",\"address\":{0},\"AddressDetails\":{{\"Accuracy\":{1},\"Country\":{{\"CountryNameCode\":{2},\"CountryName\":{3},", JsonString(p.Address), accuracy, JsonString(p.CountryCode), JsonString(p.CountryName));
+            sb.AppendFormat("\"AdministrativeArea\":{{\"AdministrativeAreaName\":{0},\"SubAdministrativeArea\":{{\"SubAdministrativeAreaName\":{1},", JsonString(p.AdminArea), JsonString(p.SubAdminArea));
+            sb.AppendFormat("\"Locality\":{{\"LocalityName\":{0},\"Thoroughfare\":{{\"ThoroughfareName\":{1}}},\"PostalCode\":{{\"PostalCodeNumber\":{2}}}}}}}}}}}}},", JsonString(p.Locality), JsonString(p.Street), JsonString(p.PostalCode));
             sb.AppendFormat(Us, "\"Point\":{{\"coordinates\":[{0},{1},0]}}}}]", p.Lng, p.Lat);
         }
         return sb.Append("}").ToString();
@@ -185,7 +185,7 @@ static class GeoServer
         foreach (var near in places.Select(p => new { p, d = p.DistanceTo(lat, lng) }).Where(x => x.d <= radius).OrderBy(x => x.d).Take(maxRows))
         {
             sb.AppendFormat(Us, "<geoname><name>{0}</name><lat>{1}</lat><lng>{2}</lng><geonameId>{3}</geonameId><countryCode>{4}</countryCode><countryName>{5}</countryName><fcl>P</fcl><fcode>PPL</fcode><distance>{6:0.0000}</distance></geoname>",
-                X(near.p.Name), near.p.Lat, near.p.Lng, places.IndexOf(near.p) + 1, near.p.CountryCode, X(near.p.CountryName), near.d);
+                XmlEscape(near.p.Name), near.p.Lat, near.p.Lng, places.IndexOf(near.p) + 1, near.p.CountryCode, XmlEscape(near.p.CountryName), near.d);
         }
         return sb.Append("</geonames>").ToString();
     }

@@ -96,9 +96,9 @@ namespace Subgurim.Web
         {
             string hexValue = value.ToUpper().Replace("#", "");
 
-            bool inavlidColor = hexValue.Length != 6 || Regex.IsMatch(hexValue, "[^A-F0-9]");
+            bool invalidColor = hexValue.Length != 6 || Regex.IsMatch(hexValue, "[^A-F0-9]");
 
-            if (inavlidColor)
+            if (invalidColor)
             {
                 hexValue = Convert.ToString(Color.Magenta.ToArgb(), 16).ToUpper().Substring(2);
             }
