@@ -30,7 +30,7 @@ namespace Subgurim.Controles
         [System.Xml.Serialization.XmlIgnore]
         public bool valid
         {
-            get { return Status.code == 200; }
+            get { return Status.codeStatus == GeoCodeStatus.CodeEnum.Success; }
         }
 
         [ System.Xml.Serialization.XmlElement("name")]
