@@ -10,7 +10,7 @@ namespace Subgurim.Controles
     /// </summary>
     public class GeoCodeCountry
     {
-        private string _countrycodename;
+        private string _countryNameCode;
         private GeoCodeAdministrativeArea _administrativearea = new GeoCodeAdministrativeArea();
 
         public GeoCodeCountry()
@@ -19,8 +19,8 @@ namespace Subgurim.Controles
 
         public string CountryNameCode
         {
-            get { return _countrycodename; }
-            set { _countrycodename = value; }
+            get { return _countryNameCode; }
+            set { _countryNameCode = value; }
         }
 
         public GeoCodeAdministrativeArea AdministrativeArea
