@@ -37,14 +37,14 @@ class Place
 
 static class GeoServer
 {
-    static readonly CultureInfo Us = CultureInfo.InvariantCulture;
+    static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
     static List<Place> places;
 
     static void Main(string[] args)
     {
         places = File.ReadAllLines(args[1]).Where(l => l.Length > 0 && !l.StartsWith("#")).Select(l => l.Split('\t')).Select(f => new Place {
             Name = f[0], CountryCode = f[1], CountryName = f[2], AdminArea = f[3], SubAdminArea = f[4], Locality = f[5], Street = f[6], PostalCode = f[7],
-            Lat = double.Parse(f[8], Us), Lng = double.Parse(f[9], Us), Elevation = int.Parse(f[10], Us) }).ToList();
+            Lat = double.Parse(f[8], Invariant), Lng = double.Parse(f[9], Invariant), Elevation = int.Parse(f[10], Invariant) }).ToList();
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
         while (true)
@@ -96,7 +96,7 @@ static class GeoServer
     static double Number(NameValueCollection query, string name, double otherwise)
     {
         double value;
-        return double.TryParse(query[name], NumberStyles.Float, Us, out value) ? value : otherwise;
+        return double.TryParse(query[name], NumberStyles.Float, Invariant, out value) ? value : otherwise;
     }
 
     // ---- geocoder ----
@@ -113,7 +113,7 @@ static class GeoServer
         switch (output)
         {
             case "csv":
-                return string.Format(Us, "{0},{1},{2},{3}", code, accuracy, place == null ? 0 : place.Lat, place == null ? 0 : place.Lng);
+                return string.Format(Invariant, "{0},{1},{2},{3}", code, accuracy, place == null ? 0 : place.Lat, place == null ? 0 : place.Lng);
             case "json":
                 type = "application/json";
                 return Json(q, code, accuracy, place);
@@ -131,8 +131,8 @@ static class GeoServer
         string gl = (query["gl"] ?? string.Empty).ToUpperInvariant();
         string[] ll = (query["ll"] ?? string.Empty).Split(','), spn = (query["spn"] ?? string.Empty).Split(',');
         Func<Place, bool> inViewport = p => ll.Length == 2 && spn.Length == 2 &&
-            Math.Abs(p.Lat - double.Parse(ll[0], Us)) <= double.Parse(spn[0], Us) / 2 &&
-            Math.Abs(p.Lng - double.Parse(ll[1], Us)) <= double.Parse(spn[1], Us) / 2;
+            Math.Abs(p.Lat - double.Parse(ll[0], Invariant)) <= double.Parse(spn[0], Invariant) / 2 &&
+            Math.Abs(p.Lng - double.Parse(ll[1], Invariant)) <= double.Parse(spn[1], Invariant) / 2;
         return places.Where(p => words.All(w => p.Words.Contains(w)))
             .OrderByDescending(p => p.CountryCode == gl)
             .ThenByDescending(inViewport)
@@ -153,7 +153,7 @@ static class GeoServer
             sb.AppendFormat("<AdministrativeArea><AdministrativeAreaName>{0}</AdministrativeAreaName><SubAdministrativeArea><SubAdministrativeAreaName>{1}</SubAdministrativeAreaName>", XmlEscape(p.AdminArea), XmlEscape(p.SubAdminArea));
             sb.AppendFormat("<Locality><LocalityName>{0}</LocalityName><Thoroughfare><ThoroughfareName>{1}</ThoroughfareName></Thoroughfare><PostalCode><PostalCodeNumber>{2}</PostalCodeNumber></PostalCode></Locality>", XmlEscape(p.Locality), XmlEscape(p.Street), XmlEscape(p.PostalCode));
             sb.Append("</SubAdministrativeArea></AdministrativeArea></Country></AddressDetails>");
-            sb.AppendFormat(Us, "<Point><coordinates>{0},{1},0</coordinates></Point></Placemark>", p.Lng, p.Lat);
+            sb.AppendFormat(Invariant, "<Point><coordinates>{0},{1},0</coordinates></Point></Placemark>", p.Lng, p.Lat);
         }
         return sb.Append("</Response></kml>").ToString();
     }
@@ -169,7 +169,7 @@ static class GeoServer
             sb.AppendFormat(",\"Placemark\":[{{\"id\":\"p1\",\"address\":{0},\"AddressDetails\":{{\"Accuracy\":{1},\"Country\":{{\"CountryNameCode\":{2},\"CountryName\":{3},", JsonString(p.Address), accuracy, JsonString(p.CountryCode), JsonString(p.CountryName));
             sb.AppendFormat("\"AdministrativeArea\":{{\"AdministrativeAreaName\":{0},\"SubAdministrativeArea\":{{\"SubAdministrativeAreaName\":{1},", JsonString(p.AdminArea), JsonString(p.SubAdminArea));
             sb.AppendFormat("\"Locality\":{{\"LocalityName\":{0},\"Thoroughfare\":{{\"ThoroughfareName\":{1}}},\"PostalCode\":{{\"PostalCodeNumber\":{2}}}}}}}}}}}}},", JsonString(p.Locality), JsonString(p.Street), JsonString(p.PostalCode));
-            sb.AppendFormat(Us, "\"Point\":{{\"coordinates\":[{0},{1},0]}}}}]", p.Lng, p.Lat);
+            sb.AppendFormat(Invariant, "\"Point\":{{\"coordinates\":[{0},{1},0]}}}}]", p.Lng, p.Lat);
         }
         return sb.Append("}").ToString();
     }
@@ -182,10 +182,10 @@ static class GeoServer
         double radius = Number(query, "radius", 20);
         int maxRows = (int)Number(query, "maxRows", 10);
         var sb = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"no\"?>\n<geonames>");
-        foreach (var near in places.Select(p => new { p, d = p.DistanceTo(lat, lng) }).Where(x => x.d <= radius).OrderBy(x => x.d).Take(maxRows))
+        foreach (var near in places.Select(p => new { place = p, distance = p.DistanceTo(lat, lng) }).Where(x => x.distance <= radius).OrderBy(x => x.distance).Take(maxRows))
         {
-            sb.AppendFormat(Us, "<geoname><name>{0}</name><lat>{1}</lat><lng>{2}</lng><geonameId>{3}</geonameId><countryCode>{4}</countryCode><countryName>{5}</countryName><fcl>P</fcl><fcode>PPL</fcode><distance>{6:0.0000}</distance></geoname>",
-                XmlEscape(near.p.Name), near.p.Lat, near.p.Lng, places.IndexOf(near.p) + 1, near.p.CountryCode, XmlEscape(near.p.CountryName), near.d);
+            sb.AppendFormat(Invariant, "<geoname><name>{0}</name><lat>{1}</lat><lng>{2}</lng><geonameId>{3}</geonameId><countryCode>{4}</countryCode><countryName>{5}</countryName><fcl>P</fcl><fcode>PPL</fcode><distance>{6:0.0000}</distance></geoname>",
+                XmlEscape(near.place.Name), near.place.Lat, near.place.Lng, places.IndexOf(near.place) + 1, near.place.CountryCode, XmlEscape(near.place.CountryName), near.distance);
         }
         return sb.Append("</geonames>").ToString();
     }
@@ -195,6 +195,6 @@ static class GeoServer
     {
         double lat = Number(query, "lat", 0), lng = Number(query, "lng", 0);
         Place nearest = places.OrderBy(p => p.DistanceTo(lat, lng)).First();
-        return nearest.DistanceTo(lat, lng) <= reach ? nearest.Elevation.ToString(Us) : string.Empty;
+        return nearest.DistanceTo(lat, lng) <= reach ? nearest.Elevation.ToString(Invariant) : string.Empty;
     }
 }
